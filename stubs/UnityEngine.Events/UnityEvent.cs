@@ -1,4 +1,5 @@
 // Stands in for UnityEngine.Events (UnityAction delegates and UnityEvent).
+using System;
 using System.Collections.Generic;
 
 namespace UnityEngine.Events
@@ -7,6 +8,7 @@ namespace UnityEngine.Events
 	public delegate void UnityAction<T0>(T0 arg0);
 	public delegate void UnityAction<T0, T1>(T0 arg0, T1 arg1);
 
+	[Serializable]
 	public class UnityEvent
 	{
 		readonly List<UnityAction> listeners = new List<UnityAction>();

@@ -20,6 +20,7 @@ namespace UnityEngine
 			this.name = name;
 			Attach(new Transform());
 			Engine.all.Add(this);
+			Engine.version++;
 		}
 
 		internal override bool Dead => dead;
@@ -39,6 +40,7 @@ namespace UnityEngine
 		{
 			if (self == value || dead) return;
 			self = value;
+			Engine.version++;
 			Engine.Refresh(this);
 		}
 

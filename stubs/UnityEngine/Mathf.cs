@@ -16,13 +16,9 @@ namespace UnityEngine
 		public static float Abs(float a) => Math.Abs(a);
 		public static int Abs(int a) => Math.Abs(a);
 		public static float Sqrt(float a) => (float)Math.Sqrt(a);
-		public static float Sin(float a) => (float)Math.Sin(a);
-		public static float Cos(float a) => (float)Math.Cos(a);
 		public static float Atan2(float y, float x) => (float)Math.Atan2(y, x);
 		public static int CeilToInt(float a) => (int)Math.Ceiling(a);
-		public static int FloorToInt(float a) => (int)Math.Floor(a);
 		public static int RoundToInt(float a) => (int)Math.Round(a, MidpointRounding.ToEven);
-		public static float Lerp(float a, float b, float t) => a + (b - a) * Clamp01(t);
 		public static float Repeat(float t, float length) => Clamp(t - (float)Math.Floor(t / length) * length, 0, length);
 		public static float PingPong(float t, float length) { t = Repeat(t, length * 2); return length - Math.Abs(t - length); }
 	}
@@ -32,7 +28,6 @@ namespace UnityEngine
 		internal static System.Random rng = new System.Random(1);
 		public static float Range(float min, float max) => min + (float)rng.NextDouble() * (max - min);
 		public static int Range(int min, int max) => max <= min ? min : rng.Next(min, max);
-		public static float value => (float)rng.NextDouble();
 	}
 
 	public struct Rect
@@ -45,6 +40,5 @@ namespace UnityEngine
 	{
 		public Vector3 center, size;
 		public Bounds(Vector3 center, Vector3 size) { this.center = center; this.size = size; }
-		public Vector3 extents => size * 0.5f;
 	}
 }

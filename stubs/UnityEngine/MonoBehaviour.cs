@@ -17,16 +17,11 @@ namespace UnityEngine
 			return r is IEnumerator e ? Engine.StartCoroutine(this, e, methodName) : null;
 		}
 
-		public void StopCoroutine(Coroutine routine) { if (routine != null) routine.done = true; }
 		public void StopAllCoroutines() => Engine.StopCoroutines(this);
 
 		public void Invoke(string methodName, float time) => Engine.Invoke(this, methodName, time, -1);
 		public void InvokeRepeating(string methodName, float time, float repeatRate) => Engine.Invoke(this, methodName, time, repeatRate);
-		public void CancelInvoke() => Engine.CancelInvoke(this, null);
-		public void CancelInvoke(string methodName) => Engine.CancelInvoke(this, methodName);
-		public bool IsInvoking(string methodName) => Engine.IsInvoking(this, methodName);
-
-		public static void print(object message) => Debug.Log(message);
+		public void CancelInvoke() => Engine.CancelInvoke(this);
 	}
 
 	public class YieldInstruction { }

@@ -29,22 +29,16 @@ namespace UnityEngine
 		public override bool Equals(object o) => o is Object x ? this == x : o == null && Dead;
 		public override int GetHashCode() => serial;
 		public override string ToString() => name + " (" + GetType().Name + ")";
-		public int GetInstanceID() => serial;
 
 		public static T Instantiate<T>(T original) where T : Object => Engine.Clone(original);
 
 		public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object
 		{
-			T c = Engine.Clone(original, t => { t.position = position; t.rotation = rotation; });
-			return c;
+			return Engine.Clone(original, t => { t.position = position; t.rotation = rotation; });
 		}
-
-		public static T Instantiate<T>(T original, Transform parent) where T : Object =>
-			Engine.Clone(original, t => t.SetParent(parent, false));
 
 		public static void Destroy(Object obj, float t = 0) => Engine.Destroy(obj, t);
 		public static void DestroyObject(Object obj, float t = 0) => Engine.Destroy(obj, t);
-		public static void DestroyImmediate(Object obj) => Engine.DestroyNow(obj);
 
 		public static void DontDestroyOnLoad(Object obj)
 		{
@@ -59,10 +53,6 @@ namespace UnityEngine
 			for (int i = 0; i < found.Count; i++) a.SetValue(found[i], i);
 			return (Object[])a;
 		}
-
-		public static T[] FindObjectsOfType<T>() where T : Object => (T[])FindObjectsOfType(typeof(T));
-		public static Object FindObjectOfType(Type type) => FindObjectsOfType(type).FirstOrDefault();
-		public static T FindObjectOfType<T>() where T : Object => FindObjectsOfType<T>().FirstOrDefault();
 	}
 
 	public class HideInInspector : Attribute { }
