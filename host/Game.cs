@@ -52,7 +52,8 @@ namespace Host
 
 		public string Run(string command) => Capture(() => Execute((command ?? "").Trim()));
 
-		// runs the action and then one frame, returning all that was printed (script errors included)
+		// runs the action and then three frames (a scene loaded at the end of the first has run its Start and the
+		// calls it delays by a frame before the next command), returning all that was printed (script errors included)
 		static string Capture(Action action)
 		{
 			var text = new StringWriter();
@@ -63,7 +64,8 @@ namespace Host
 			{
 				try { action(); }
 				catch (Exception e) { Report(e); }
-				Engine.Step(Step);
+				for (int i = 0; i < 3; i++)
+					Engine.Step(Step);
 			}
 			finally
 			{

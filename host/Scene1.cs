@@ -7,9 +7,13 @@ namespace Host
 	// Scene 1, the fish farm: the tank with the farm fish of the saved counts, the coin pool, the crane whose bowl catches the
 	// falling coins (its height follows the bottle), the bottle, the fever button, the farm tutorial, sky and clouds.
 	// Layout (world units): fish swim in x -5.5..4.2, y -5..-0.5; coins fall through the floor effector (y -6) into the bowl
-	// below it, which spans the tank's width; clouds drift left at y 3..5.5 to the Outbound bar.
+	// below it; clouds drift left at y 3..5.5 to the Outbound bar.
 	public static class Scene1
 	{
+		// The stand-in's physics has no collision response, so no tank wall holds the fish: they roam, and the floor and the
+		// bowl reach far beyond the tank to catch every coin.
+		const float Wide = 200f;
+
 		public static void Build()
 		{
 			Common.Build(1);
@@ -31,14 +35,14 @@ namespace Host
 			craneObj.transform.position = new Vector3(6f, 1f, 0f);
 			craneObj.AddComponent<LineRenderer>();
 			var crane = craneObj.AddComponent<CraneController>();
-			crane.top = Place("top", craneObj.transform, new Vector3(-0.5f, -9.5f, 0f));
-			crane.end = Place("end", craneObj.transform, new Vector3(-0.5f, -11f, 0f));
+			crane.top = Place("top", craneObj.transform, new Vector3(-0.5f, -10.5f, 0f));
+			crane.end = Place("end", craneObj.transform, new Vector3(-0.5f, -12f, 0f));
 			crane.topPos = Place("topPos", craneObj.transform, new Vector3(6f, 3f, 0f));
 			GameObject bowl = Inspector.Obj("CraneBowl", craneObj.transform);
 			bowl.transform.position = crane.top.position;
 			bowl.AddComponent<CraneBowl>();
 			var bowlArea = bowl.AddComponent<BoxCollider2D>();
-			bowlArea.size = new Vector2(40f, 6f);   // deep, as pooled coins keep their speed from one drop to the next
+			bowlArea.size = new Vector2(Wide, 8f);   // deep: a pooled coin keeps its speed from one drop to the next
 			bowlArea.isTrigger = true;
 			crane.craneBowlTrans = bowl.transform;
 			crane.bowlSpriteRenderer = bowl.AddComponent<SpriteRenderer>();
@@ -59,7 +63,7 @@ namespace Host
 			floor.transform.position = new Vector3(-0.5f, -6f, 0f);
 			floor.AddComponent<Effector>();
 			var floorArea = floor.AddComponent<BoxCollider2D>();
-			floorArea.size = new Vector2(40f, 0.5f);
+			floorArea.size = new Vector2(Wide, 0.5f);
 			floorArea.isTrigger = true;
 
 			// the bottle, tapped to pour the gold into the fuel tank; it shows the same count as the crane's label
@@ -158,7 +162,7 @@ namespace Host
 			coin.layer = LayerMask.NameToLayer("Coin");
 			coin.AddComponent<SpriteRenderer>();
 			coin.AddComponent<FishFarm_Gold>();
-			coin.AddComponent<Rigidbody2D>();
+			coin.AddComponent<Rigidbody2D>().gravityScale = 0.3f;   // sinking through the water
 			coin.AddComponent<CircleCollider2D>().radius = 0.2f;
 			return coin;
 		}
