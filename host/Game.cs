@@ -32,7 +32,8 @@ namespace Host
 					field.SetValue(null, value is Array a ? a.Clone() : value);
 			Engine.Seed(seed);
 			Engine.BuildScene = n => { if (n == 0) Scene0.Build(); else Scene1.Build(); };
-			Output = Capture(() => Engine.LoadScene(0));
+			// as in Unity, a starting app sends OnApplicationPause(false) after Awake (SaveAndLoad skips this first one)
+			Output = Capture(() => { Engine.LoadScene(0); Engine.ApplicationPause(false); });
 		}
 
 		// every static field the game's scripts can change, with its value before any scene ran (arrays copied)
@@ -102,6 +103,8 @@ namespace Host
 						Console.WriteLine(arg + " is not a button");
 					else if (!button.interactable || !button.enabled)
 						Console.WriteLine(arg + " is not interactable");
+					else if (target.GetComponent<Image>() is Image image && !image.enabled)   // hidden: no touch reaches it
+						Console.WriteLine(arg + " is not shown");
 					else
 						button.onClick.Invoke();
 					return;
@@ -170,6 +173,10 @@ namespace Host
 				s.AppendLine($"best score {d.bestScore}  best distance {d.bestDistance:0.#}  plays {d.playNum}  tutorials done:"
 					+ $" first {d.firstTutorialEnd}, result {d.resultTutorialEnd}, farm {d.fishFarmTutorial}, attack fish {d.attackFishTutorialEnd}");
 			}
+			SoundManager sound = SoundManager.Instance;
+			if (sound != null)
+				s.AppendLine($"music {sound.BGMSource.clip?.name ?? "none"}{(sound.BGMSource.isPlaying ? " playing" : "")}  volume {sound.BGMSource.volume}"
+					+ $"  effects played {sound.SFXSource.oneShots} (last {sound.SFXSource.lastOneShot?.name ?? "none"})  volume {sound.SFXSource.volume}");
 			GameManager gm = scene == 0 ? Engine.Find("GameManager", false)?.GetComponent<GameManager>() : null;
 			if (gm != null)
 				s.AppendLine($"voyage: distance {gm.moveDistance:0.#}  score {gm.scoreValue}  fish {gm.totalCatchFishNum}  boxes {gm.catchBoxNum}"

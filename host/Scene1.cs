@@ -10,8 +10,7 @@ namespace Host
 	// below it; clouds drift left at y 3..5.5 to the Outbound bar.
 	public static class Scene1
 	{
-		// The stand-in's physics has no collision response, so no tank wall holds the fish: they roam, and the floor and the
-		// bowl reach far beyond the tank to catch every coin.
+		// The floor and the bowl reach far beyond the tank to catch every coin.
 		const float Wide = 200f;
 
 		public static void Build()
@@ -72,6 +71,14 @@ namespace Host
 			bottle.bottleText = crane.bottleText;
 			Inspector.Fill(bottle);
 			bottle.gameObject.AddComponent<BoxCollider2D>().size = new Vector2(1.2f, 2f);
+
+			// the tank's side walls, which hold the fish (bodies) that swim into them
+			for (int i = 0; i < 2; i++)
+			{
+				GameObject wall = Inspector.Obj("TankWall" + i);
+				wall.transform.position = new Vector3(i == 0 ? -6.4f : 5.2f, -2.75f, 0f);
+				wall.AddComponent<BoxCollider2D>().size = new Vector2(1f, 6f);
+			}
 
 			var pooler = Inspector.Obj("CoinPooler").AddComponent<CoinPooler>();
 			pooler.pooledObject = Coin();
@@ -139,10 +146,11 @@ namespace Host
 				f.AddComponent<SpriteRenderer>().sprite = new Sprite { name = GameData.FishName[i] };
 				f.AddComponent<Animator>();
 				f.AddComponent<BoxCollider2D>().size = new Vector2(1f, 0.6f);
+				f.AddComponent<Rigidbody2D>().gravityScale = 0f;   // held in the tank by its walls
 				var fish = f.AddComponent<FishFarm_Fish>();
 				fish.fishNum = n;
 				fish.goldValue = GameData.FarmGold[i];
-				fish.gemValue = 1 + GameData.FishLevel[i] / 2;
+				fish.gemValue = 2;
 				fish.moveSpeed = 0.3f;
 				fish.goldPooPrefab = Coin();
 				fish.gem = gem;

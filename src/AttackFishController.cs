@@ -159,10 +159,10 @@ public class AttackFishController : MonoBehaviour
 
             DataManager.Instance.currentFuel -= attackDamage;
 
-            // The negative amount is set before ResetFuel is sent, so it is already in place when
-            // GameManager handles that message.
+            // ResetFuel refreshes the gauge; GetItemText shows the negative amount set before it.
             GameObject.Find("GameManager").GetComponent<GameManager>().fuelTextValue = -attackDamage;
             GameObject.Find("GameManager").SendMessage("ResetFuel");
+            GameObject.Find("GameManager").SendMessage("GetItemText");
         }
         else
         {

@@ -26,5 +26,18 @@ public class StartTests
 
 		var korean = new Game(NewFolder(), SystemLanguage.Korean);
 		Assert.Contains("Shop_ShipButtonText: 배", korean.Run("click OpenShop") + korean.Run("show"));
+
+		// a save's equipped ship and harpoon are spawned, the gauge filled with that ship's fuel; the shop's stat bars
+		string dir = NewFolder();
+		new Game(dir);
+		DataManager.Instance.purchasedShip[3] = DataManager.Instance.getHarpoon[5] = true;
+		DataManager.Instance.equippedShipNum = 3;
+		DataManager.Instance.equippedHarpoonNum = 5;
+		SaveAndLoad.Instance.Save();
+		Assert.Contains("fuel 180/180", new Game(dir).Run("show"));
+		Assert.NotNull(GameObject.Find("Ship3(Clone)"));
+		Assert.NotNull(GameObject.Find("Harpoon5(Clone)"));
+		Assert.Equal(1f, Engine.Find("FuelGuage", true).GetComponent<UnityEngine.UI.Image>().fillAmount);
+		Assert.Equal((140 - 80) / 620f, Engine.Find("shopShip1FuelBar", true).GetComponent<UnityEngine.UI.Image>().fillAmount, 4);
 	}
 }

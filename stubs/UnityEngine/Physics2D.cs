@@ -1,5 +1,6 @@
 // Stand-in for Unity's 2D physics (Unity engine): Collider2D, CircleCollider2D, BoxCollider2D, Rigidbody2D, Collision2D,
-// Physics2D.Raycast, RaycastHit2D, Ray2D and LayerMask. Plain overlap tests raise trigger and collision messages; no response.
+// Physics2D.Raycast, RaycastHit2D, Ray2D and LayerMask. Plain overlap tests raise trigger and collision messages;
+// the only response: a body's solid collider is pushed out of a solid collider that has no body.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -125,6 +126,18 @@ namespace UnityEngine
 			}
 			List<Collider2D> cols = comps.OfType<Collider2D>().Where(c => c.on && !c.gone).ToList();
 			foreach (Collider2D c in cols) { c.c = c.Center; c.h = c.Half; }
+			// a body's solid collider is pushed out of a solid collider without a body (a wall), along the shallower axis
+			foreach (Collider2D a in cols)
+				if (!a.isTrigger && a.go.GetComponent<Rigidbody2D>() is Rigidbody2D rb && rb.simulated)
+					foreach (Collider2D b in cols)
+						if (!b.isTrigger && b.go != a.go && b.go.GetComponent<Rigidbody2D>() == null && Overlap(a, b))
+						{
+							Vector2 d = a.c - b.c, p = new Vector2(a.h.x + b.h.x - Math.Abs(d.x), a.h.y + b.h.y - Math.Abs(d.y));
+							Vector2 move = p.x < p.y ? new Vector2(Math.Sign(d.x) * p.x, 0) : new Vector2(0, Math.Sign(d.y) * p.y);
+							rb.transform.position += (Vector3)move;
+							a.c += move;
+							if (p.x < p.y) rb.velocity.x = 0; else rb.velocity.y = 0;
+						}
 			var seen = new HashSet<(int, int)>();
 			for (int i = 0; i < cols.Count; i++)
 				for (int j = i + 1; j < cols.Count; j++)
