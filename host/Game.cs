@@ -170,8 +170,8 @@ namespace Host
 				s.AppendLine($"gold {d.currentGold}  gems {d.currentDiamond}  fuel {d.currentFuel}/{d.maxFuel}  ship {d.equippedShipNum}"
 					+ $"  harpoon {d.equippedHarpoonNum}  bottle {d.currentBottleVal}/{d.maxBottleVal}"
 					+ $"  farm fish {d.currentTotalFishFarmNum}/{d.maxTotalFishFarmNum}  pet fish {d.competeFishNum}");
-				s.AppendLine($"best score {d.bestScore}  best distance {d.bestDistance:0.#}  plays {d.playNum}  tutorials done:"
-					+ $" first {d.firstTutorialEnd}, result {d.resultTutorialEnd}, farm {d.fishFarmTutorial}, attack fish {d.attackFishTutorialEnd}");
+				s.AppendLine($"best score {d.bestScore}  best distance {d.bestDistance:0.#}  plays {d.playNum}  tutorials:"
+					+ $" first done {d.firstTutorialEnd}, result done {d.resultTutorialEnd}, farm pending {d.fishFarmTutorial}, attack fish done {d.attackFishTutorialEnd}");
 			}
 			SoundManager sound = SoundManager.Instance;
 			if (sound != null)

@@ -30,6 +30,9 @@ namespace Host
 					break;
 				Console.Write(game.Run(line));
 			}
+			// closing a phone app sends it to the background first, where the game saves
+			if (!Engine.QuitRequested)
+				Console.Write(game.Run("pause"));
 		}
 	}
 }

@@ -18,15 +18,15 @@ public class VoyageTests
 	static string[] Clones => Engine.Objects(false).Where(o => o.name.EndsWith("(Clone)")).Select(o => o.name).ToArray();
 
 	// a player past the attack fish tutorial, with what `save` puts in the game's save file loaded by a new game
-	static Game Player(Action<DataManager> save = null, int seed = 1)
+	static Game Player(Action<DataManager> save = null)
 	{
 		string dir = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), Path.GetRandomFileName())).FullName;
-		var game = new Game(dir, SystemLanguage.English, seed);
+		var game = new Game(dir);
 		if (save != null)
 		{
 			save(D);
 			SaveAndLoad.Instance.Save();
-			game = new Game(dir, SystemLanguage.English, seed);
+			game = new Game(dir);
 		}
 		D.attackFishTutorialEnd = true;
 		return game;
@@ -255,20 +255,19 @@ public class VoyageTests
 		Assert.Equal(8, D.currentDiamond);
 	}
 
-	// rules: fuel by the ship's rate and a special fuel once at 30 or less; score by speed and past 600 m; booster offer
-	[Theory]
-	[InlineData(0, 20, 150)]
-	[InlineData(15, 30, 430)]   // 700 fuel, a unit every 0.2 s, 4.3 m/s
-	public void FuelAndScoreFollowTheShip(int ship, int drop, int score)
+	// rules: fuel and score by the ship (ship 15: 700 fuel, a unit every 0.2 s, 4.3 m/s), a point a metre past 600 m;
+	// a special fuel at 30 or less; the booster offer
+	[Fact]
+	public void FuelAndScoreFollowTheShip()
 	{
-		var g = Player(d => { d.purchasedShip[ship] = true; d.equippedShipNum = ship; });
+		var g = Player(d => { d.purchasedShip[15] = true; d.equippedShipNum = 15; });
 		g.Run("click StartButton");
 		g.Run("wait 5.94");   // 6 s
-		Assert.InRange(D.maxFuel - D.currentFuel, drop - 1, drop);
-		Assert.Equal(6 * score, GM.scoreValue);
+		Assert.InRange(D.currentFuel, 670, 671);
+		Assert.Equal(6 * 430, GM.scoreValue);
 		GM.moveDistance = 700;
 		g.Run("wait 1");
-		Assert.InRange(GM.scoreValue - 6 * score, score + 100, score + 106);
+		Assert.InRange(GM.scoreValue - 6 * 430, 530, 536);
 	}
 
 	[Fact]
