@@ -23,6 +23,9 @@ namespace Host
 			data.purchasedShip[0] = true;
 			data.getHarpoon[0] = true;
 			data.competeFishNum = -1;
+			// every ship and harpoon shows its "new" badge once it is owned, until its information is opened
+			System.Array.Fill(data.purchasedShipNewImage, true);
+			System.Array.Fill(data.getHarpoonNewImage, true);
 
 			// farm fish by fish number, for the gold earned while away
 			var save = Inspector.Obj("SaveAndLoadManager").AddComponent<SaveAndLoad>();

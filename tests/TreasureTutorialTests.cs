@@ -51,7 +51,7 @@ public class TreasureTutorialTests
 		log += g.Run("click ClickHarpoonBox");
 		int got = System.Array.FindLastIndex(D.getHarpoon, h => h);   // a new player owns harpoon 0 only; box 100 holds 1..11
 		Assert.InRange(got, 1, 11);
-		Assert.Equal(GameData.HarpoonName[got], GM.harpoonImage.GetComponent<UnityEngine.UI.Image>().sprite.name);
+		Assert.Equal(GameData.HarpoonName[got], Sprite("harpoonImage"));
 		Assert.True(On("result_harpoon_effect_first") && On("GetHarpoonAndReGame"));
 		log += g.Run("click GetHarpoonAndReGame");
 		Assert.True(On("StartButton") && !GameManager.gameEnd);   // the harbour again
@@ -73,7 +73,7 @@ public class TreasureTutorialTests
 		Assert.True(D.resultTutorialEnd && D.firstTutorialEnd && D.fishFarmTutorial);
 		g.Run("click SellFishButtonClick0");
 		Assert.Equal((1, 1, 2), (D.FishFarmNum[22], D.FishFarmNum[0], GM.catchFishNum[0]));
-		Run(g, "click SellFish");
+		g.Run("click SellFish");
 		Assert.Equal(1000 + 40 + 2 * 10, D.currentGold);
 		g.Run("click OptionButtonOpen");
 		Assert.True(On("mainOption"));
