@@ -9,12 +9,14 @@ using static Play;
 public class TreasureTutorialTests
 {
 	// boxes spawned in 90 s of a voyage (fuel kept up, the harpoon never shot), and the spawn rate buff of that ship
-	static (int boxes, float buff) Boxes(int ship)
+	static (int boxes, float buff) Boxes(int ship, bool buffOff = false)
 	{
 		var g = New(7);
 		D.attackFishTutorialEnd = true;
 		D.purchasedShip[ship] = true;
 		Run(g, "click OpenInventory", "click SwapShip" + ship, "click CloseInventoryAndShop", "click StartButton");
+		if (buffOff)
+			GameObject.Find("Spawner").GetComponent<TreasureSpawner>().buff_increaseSpawnRate = 1;
 		var seen = new HashSet<GameObject>();
 		for (int i = 0; i < 90; i++)
 		{
@@ -33,6 +35,7 @@ public class TreasureTutorialTests
 		Assert.Equal((1f, 1.2f), (buff0, buff4));
 		Assert.InRange(rowboat, 3, 20);
 		Assert.True(hunter > rowboat, hunter + " boxes with ship 4, " + rowboat + " with ship 0");
+		Assert.True(hunter > Boxes(4, buffOff: true).boxes);   // the buff itself, not only ship 4's speed
 	}
 
 	[Fact]
