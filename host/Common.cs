@@ -92,7 +92,7 @@ namespace Host
 				Transform parent = (i < 4 ? s.shop : s.inventory).transform;
 				GameObject tab = Inspector.Button(tabs[i], parent, tabActions[i], () => s.LeftTapButtonControl(k));
 				s.leftTapButtonSet[i] = tab.GetComponent<Image>();
-				tabTexts[i] = Label(tabs[i] + "Text", tab.transform);
+				tabTexts[i] = Inspector.Label(tabs[i] + "Text", tab.transform);
 				Inspector.Button("LeftTapButtonControl" + i, parent, () => s.LeftTapButtonControl(k));
 			}
 			t.shop_leftTitleShipText = tabTexts[0];
@@ -123,14 +123,14 @@ namespace Host
 				s.inventory_ship_Image[i] = Inspector.Obj("inventory_ship_Image" + i, ship.transform).AddComponent<Image>();
 				s.inventory_ship_Image[i].sprite = s.shipSprite[i];
 				s.inventory_ship_equippedPanel[i] = Inspector.Obj("shipEquipped" + i, ship.transform);
-				equippedTexts.Add(Label("shipEquippedText" + i, s.inventory_ship_equippedPanel[i].transform));
+				equippedTexts.Add(Inspector.Label("shipEquippedText" + i, s.inventory_ship_equippedPanel[i].transform));
 				Inspector.Button("ShipInformationOpenAndClose" + i, ship.transform, () => s.ShipInformationOpenAndClose(k));
 				s.shipNewImage[i] = Inspector.Obj("shipNewImage" + i, ship.transform);
 				Transform panel = (s.inventory_ship_informationPanel[i] = Inspector.Obj("shipInformation" + i, ship.transform)).transform;
-				t.shipInventoryExplanationText[i] = Label("shipInventoryExplanationText" + i, panel);
-				t.inventoryShipHpText[i] = Label("inventoryShipHpText" + i, panel);
-				t.inventoryShipSpeedText[i] = Label("inventoryShipSpeedText" + i, panel);
-				t.inventoryShipConsumeText[i] = Label("inventoryShipConsumeText" + i, panel);
+				t.shipInventoryExplanationText[i] = Inspector.Label("shipInventoryExplanationText" + i, panel);
+				t.inventoryShipHpText[i] = Inspector.Label("inventoryShipHpText" + i, panel);
+				t.inventoryShipSpeedText[i] = Inspector.Label("inventoryShipSpeedText" + i, panel);
+				t.inventoryShipConsumeText[i] = Inspector.Label("inventoryShipConsumeText" + i, panel);
 				info.shipInfoGraph_inventory[i] = ShipGraph(panel, "inventoryShip" + i);
 				s.inventory_ship_informationPanel[i].SetActive(false);
 			}
@@ -154,20 +154,20 @@ namespace Host
 				s.inventory_harpoon_Button[i] = h.GetComponent<Button>();
 				s.inventory_harpoon_Image[i] = Inspector.Obj("inventory_harpoon_Image" + i, h.transform).AddComponent<Image>();
 				s.inventory_harpoon_equippedPanel[i] = Inspector.Obj("harpoonEquipped" + i, h.transform);
-				equippedTexts.Add(Label("harpoonEquippedText" + i, s.inventory_harpoon_equippedPanel[i].transform));
+				equippedTexts.Add(Inspector.Label("harpoonEquippedText" + i, s.inventory_harpoon_equippedPanel[i].transform));
 				s.inventory_harpoon_informationButton[i] =
 					Inspector.Button("HarpoonInformationOpenAndClose" + i, h.transform, () => s.HarpoonInformationOpenAndClose(k));
 				s.harpoonNewImage[i] = Inspector.Obj("harpoonNewImage" + i, h.transform);
 				Transform panel = (s.inventory_harpoon_informationPanel[i] = Inspector.Obj("harpoonInformation" + i, h.transform)).transform;
-				t.harpoonInventoryExplanationText[i] = Label("harpoonInventoryExplanationText" + i, panel);
-				t.inventoryHarpoonColliderText[i] = Label("inventoryHarpoonColliderText" + i, panel);
-				t.inventoryHarpoonRotateText[i] = Label("inventoryHarpoonRotateText" + i, panel);
-				t.inventoryHarpoonSpeedText[i] = Label("inventoryHarpoonSpeedText" + i, panel);
+				t.harpoonInventoryExplanationText[i] = Inspector.Label("harpoonInventoryExplanationText" + i, panel);
+				t.inventoryHarpoonColliderText[i] = Inspector.Label("inventoryHarpoonColliderText" + i, panel);
+				t.inventoryHarpoonRotateText[i] = Inspector.Label("inventoryHarpoonRotateText" + i, panel);
+				t.inventoryHarpoonSpeedText[i] = Inspector.Label("inventoryHarpoonSpeedText" + i, panel);
 				info.harpoonInfoGraph[i] = new ShipAndHarpoonInfo.HarpoonInfoGraph
 				{
-					colliderNumberText = Label("harpoonAccuracy" + i, panel), colliderGraphFill = Fill("harpoonAccuracyBar" + i, panel),
-					rotateNumberText = Label("harpoonRotation" + i, panel), rotateGraphFill = Fill("harpoonRotationBar" + i, panel),
-					speedNumberText = Label("harpoonSpeed" + i, panel), speedGraphFill = Fill("harpoonSpeedBar" + i, panel)
+					colliderNumberText = Inspector.Label("harpoonAccuracy" + i, panel), colliderGraphFill = Fill("harpoonAccuracyBar" + i, panel),
+					rotateNumberText = Inspector.Label("harpoonRotation" + i, panel), rotateGraphFill = Fill("harpoonRotationBar" + i, panel),
+					speedNumberText = Inspector.Label("harpoonSpeed" + i, panel), speedGraphFill = Fill("harpoonSpeedBar" + i, panel)
 				};
 				s.inventory_harpoon_informationPanel[i].SetActive(false);
 			}
@@ -186,15 +186,15 @@ namespace Host
 			{
 				int k = i;
 				Transform entry = Inspector.Obj("shopShip" + i, s.shop_shipScrollRect.transform).transform;
-				t.shipTitleText[i] = Label("shipTitleText" + i, entry);
-				t.shipExplanationText[i] = Label("shipExplanationText" + i, entry);
-				t.shopShipHpText[i] = Label("shopShipHpText" + i, entry);
-				t.shopShipSpeedText[i] = Label("shopShipSpeedText" + i, entry);
-				t.shopShipConsumeText[i] = Label("shopShipConsumeText" + i, entry);
+				t.shipTitleText[i] = Inspector.Label("shipTitleText" + i, entry);
+				t.shipExplanationText[i] = Inspector.Label("shipExplanationText" + i, entry);
+				t.shopShipHpText[i] = Inspector.Label("shopShipHpText" + i, entry);
+				t.shopShipSpeedText[i] = Inspector.Label("shopShipSpeedText" + i, entry);
+				t.shopShipConsumeText[i] = Inspector.Label("shopShipConsumeText" + i, entry);
 				info.shipInfoGraph[i] = ShipGraph(entry, "shopShip" + i);
 				GameObject buy = s.shop_ship_purchaseButton[i] = Inspector.Button("PurchaseShip" + i, entry, () => s.PurchaseShip(k));
-				s.shop_ship_price_text[i] = Label("shipPriceText" + i, buy.transform);
-				purchaseTexts.Add(Label("shipPurchaseText" + i, buy.transform));
+				s.shop_ship_price_text[i] = Inspector.Label("shipPriceText" + i, buy.transform);
+				purchaseTexts.Add(Inspector.Label("shipPurchaseText" + i, buy.transform));
 			}
 
 			// shop: upgrades (bottle, farm, tap damage)
@@ -208,11 +208,11 @@ namespace Host
 			for (int i = 0; i < 3; i++)
 			{
 				Transform entry = Inspector.Obj("shopUpgrade" + i, s.shop_upgradeScrollRect.transform).transform;
-				t.shopUpgradeTitleText[i] = Label("shopUpgradeTitleText" + i, entry);
-				s.shop_upgrade_explanation_text[i] = Label("shopUpgradeExplanationText" + i, entry);
+				t.shopUpgradeTitleText[i] = Inspector.Label("shopUpgradeTitleText" + i, entry);
+				s.shop_upgrade_explanation_text[i] = Inspector.Label("shopUpgradeExplanationText" + i, entry);
 				GameObject buy = s.shop_upgrade_purchaseButton[i] = Inspector.Button(upgrades[i], entry, upgradeActions[i]);
-				s.shop_upgrade_price_text[i] = Label("upgradePriceText" + i, buy.transform);
-				purchaseTexts.Add(Label("upgradePurchaseText" + i, buy.transform));
+				s.shop_upgrade_price_text[i] = Inspector.Label("upgradePriceText" + i, buy.transform);
+				purchaseTexts.Add(Inspector.Label("upgradePurchaseText" + i, buy.transform));
 			}
 
 			// shop: harpoon boxes (3, 12, 60 gems)
@@ -223,9 +223,9 @@ namespace Host
 			{
 				int k = i;
 				Transform entry = Inspector.Obj("shopHarpoonBox" + i, s.shop_harpoonBoxScrollRect.transform).transform;
-				t.shopHarpoonTitleText[i] = Label("shopHarpoonTitleText" + i, entry);
-				t.shopHarpoonExplanationText[i] = Label("shopHarpoonExplanationText" + i, entry);
-				purchaseTexts.Add(Label("boxPurchaseText" + i,
+				t.shopHarpoonTitleText[i] = Inspector.Label("shopHarpoonTitleText" + i, entry);
+				t.shopHarpoonExplanationText[i] = Inspector.Label("shopHarpoonExplanationText" + i, entry);
+				purchaseTexts.Add(Inspector.Label("boxPurchaseText" + i,
 					Inspector.Button("PurchaseHarpoonBox" + i, entry, () => s.PurchaseHarpoonBox(k)).transform));
 			}
 
@@ -239,12 +239,12 @@ namespace Host
 			for (int i = 0; i < 7; i++)
 			{
 				Transform entry = Inspector.Obj("shopGem" + i, s.shop_gemScrollRect.transform).transform;
-				t.shopGemMoneyTitleText[i] = Label("shopGemMoneyTitleText" + i, entry);
-				t.shopGemMoneyExplanationText[i] = Label("shopGemMoneyExplanationText" + i, entry);
+				t.shopGemMoneyTitleText[i] = Inspector.Label("shopGemMoneyTitleText" + i, entry);
+				t.shopGemMoneyExplanationText[i] = Inspector.Label("shopGemMoneyExplanationText" + i, entry);
 				if (i < 4)
 				{
-					t.iapUnitText[i] = Label("iapUnitText" + i, entry);
-					t.iapPriceText[i] = Label("iapPriceText" + i, entry);
+					t.iapUnitText[i] = Inspector.Label("iapUnitText" + i, entry);
+					t.iapPriceText[i] = Inspector.Label("iapPriceText" + i, entry);
 				}
 				else
 					Inspector.Button(new[] { "Purchase20Gold", "Purchase100Gold", "Purchase500Gold" }[i - 4], entry, goldActions[i - 4]);
@@ -261,10 +261,10 @@ namespace Host
 			s.harpoonImage.AddComponent<Image>();
 			s.result_harpoon_effect_first = Inspector.Obj("shop_harpoon_effect_first", box);
 			s.result_harpoon_effect_already = Inspector.Obj("shop_harpoon_effect_already", box);
-			s.replaceGemText = Label("shopReplaceGemText", s.result_harpoon_effect_already.transform);
-			t.alreadyPossessHarpoonText = Label("shopAlreadyPossessHarpoonText", s.result_harpoon_effect_already.transform);
+			s.replaceGemText = Inspector.Label("shopReplaceGemText", s.result_harpoon_effect_already.transform);
+			t.alreadyPossessHarpoonText = Inspector.Label("shopAlreadyPossessHarpoonText", s.result_harpoon_effect_already.transform);
 			s.result_harpoon_confirmButton = Inspector.Button("CloseHarpoonGacha", box, s.CloseHarpoonGacha);
-			t.harpoonAcceptText = Label("shopHarpoonAcceptText", s.result_harpoon_confirmButton.transform);
+			t.harpoonAcceptText = Inspector.Label("shopHarpoonAcceptText", s.result_harpoon_confirmButton.transform);
 			foreach (GameObject g in new[] { s.harpoonImage, s.result_harpoon_effect_first, s.result_harpoon_effect_already,
 				s.result_harpoon_confirmButton, s.resultHarpoon, s.shopAndInventory })
 				g.SetActive(false);
@@ -279,9 +279,9 @@ namespace Host
 
 		static ShipAndHarpoonInfo.ShipInfoGraph ShipGraph(Transform parent, string name) => new ShipAndHarpoonInfo.ShipInfoGraph
 		{
-			maxFuelText = Label(name + "Fuel", parent), maxFuelGraphFill = Fill(name + "FuelBar", parent),
-			shipSpeedText = Label(name + "Speed", parent), shipSpeedGraphFill = Fill(name + "SpeedBar", parent),
-			consumeFuelSpeedText = Label(name + "Consume", parent), consumeFuelSpeedGraphFill = Fill(name + "ConsumeBar", parent)
+			maxFuelText = Inspector.Label(name + "Fuel", parent), maxFuelGraphFill = Fill(name + "FuelBar", parent),
+			shipSpeedText = Inspector.Label(name + "Speed", parent), shipSpeedGraphFill = Fill(name + "SpeedBar", parent),
+			consumeFuelSpeedText = Inspector.Label(name + "Consume", parent), consumeFuelSpeedGraphFill = Fill(name + "ConsumeBar", parent)
 		};
 
 		// ---- fish book (FishBookManager, BookTranslate): five level tabs, an entry per fish ----
@@ -329,13 +329,13 @@ namespace Host
 				b.lockImage[n] = Inspector.Obj("lockImage" + n, entry);
 				b.unlockFishImage[n] = new Sprite { name = GameData.FishName[j] };
 				b.lockFishImage[n] = new Sprite { name = GameData.FishName[j] + " (locked)" };
-				b.fishSellPriceText[n] = Label("fishSellPriceText" + n, entry);
-				b.fishProducePriceText[n] = Label("fishProducePriceText" + n, entry);
+				b.fishSellPriceText[n] = Inspector.Label("fishSellPriceText" + n, entry);
+				b.fishProducePriceText[n] = Inspector.Label("fishProducePriceText" + n, entry);
 				b.fishPrice[n] = GameData.FishPrice[j];
 				b.fishfarm_fish[n] = farmFish[n].GetComponent<FishFarm_Fish>();
-				t.titleText[n] = Label("titleText" + n, entry);
-				t.rightStatsInfo[n] = Label("rightStatsInfo" + n, entry);
-				t.leftStatsInfo[n] = Label("leftStatsInfo" + n, entry);
+				t.titleText[n] = Inspector.Label("titleText" + n, entry);
+				t.rightStatsInfo[n] = Inspector.Label("rightStatsInfo" + n, entry);
+				t.leftStatsInfo[n] = Inspector.Label("leftStatsInfo" + n, entry);
 			}
 			t.fishInfo = new ItemController[0];
 			t.attackFishInfo = new AttackFishController[0];
@@ -356,9 +356,9 @@ namespace Host
 			o.mainOption = Inspector.Obj("mainOption", canvas);
 			Transform main = o.mainOption.transform;
 			o.main_musicButton = Inspector.Button("MusicOnOFF", main, o.MusicOnOFF).GetComponent<Image>();
-			o.main_musicText = Label("main_musicText", o.main_musicButton.transform);
+			o.main_musicText = Inspector.Label("main_musicText", o.main_musicButton.transform);
 			o.main_SFXButton = Inspector.Button("SFXONOFF", main, o.SFXONOFF).GetComponent<Image>();
-			o.main_SFXText = Label("main_SFXText", o.main_SFXButton.transform);
+			o.main_SFXText = Inspector.Label("main_SFXText", o.main_SFXButton.transform);
 			Inspector.Button("MainOptionClose", main, o.MainOptionClose);
 			Inspector.Button("RankButton", main, o.RankButton);
 			Inspector.Button("AchievementButton", main, o.AchievementButton);
@@ -374,30 +374,30 @@ namespace Host
 			o.ingameOption = Inspector.Obj("ingameOption", canvas);
 			Transform ingame = o.ingameOption.transform;
 			o.ingame_musicButton = Inspector.Button("ingame_MusicOnOFF", ingame, o.MusicOnOFF).GetComponent<Image>();
-			o.ingame_musicText = Label("ingame_musicText", o.ingame_musicButton.transform);
+			o.ingame_musicText = Inspector.Label("ingame_musicText", o.ingame_musicButton.transform);
 			o.ingame_SFXButton = Inspector.Button("ingame_SFXONOFF", ingame, o.SFXONOFF).GetComponent<Image>();
-			o.ingame_SFXText = Label("ingame_SFXText", o.ingame_SFXButton.transform);
+			o.ingame_SFXText = Inspector.Label("ingame_SFXText", o.ingame_SFXButton.transform);
 			Inspector.Button("IngameOptionClose", ingame, o.IngameOptionClose);
 			Inspector.Button("ResumeButton", ingame, o.ResumeButton);
 			Inspector.Button("RestartButton", ingame, o.RestartButton);
 			Inspector.Button("RankUploadButton", ingame, o.RankUploadButton);
 
 			o.quitDialog = Inspector.Obj("quitDialog", canvas);
-			o.option_reallyQuitText = Label("option_reallyQuitText", o.quitDialog.transform);
-			o.option_yesQuitText = Label("option_yesQuitText", Inspector.Button("QuitGame", o.quitDialog.transform, o.QuitGame).transform);
-			o.option_noQuitText = Label("option_noQuitText", Inspector.Button("ResumeGame", o.quitDialog.transform, o.ResumeGame).transform);
+			o.option_reallyQuitText = Inspector.Label("option_reallyQuitText", o.quitDialog.transform);
+			o.option_yesQuitText = Inspector.Label("option_yesQuitText", Inspector.Button("QuitGame", o.quitDialog.transform, o.QuitGame).transform);
+			o.option_noQuitText = Inspector.Label("option_noQuitText", Inspector.Button("ResumeGame", o.quitDialog.transform, o.ResumeGame).transform);
 
 			o.reallySlimeDownloadPanel = Inspector.Obj("reallySlimeDownloadPanel", canvas);
 			Transform ask = o.reallySlimeDownloadPanel.transform;
-			o.option_reallyInstallSlimeText = Label("option_reallyInstallSlimeText", ask);
-			o.option_yesInstallText = Label("option_yesInstallText", Inspector.Button("YesInstallSlimeGame", ask, o.YesInstallSlimeGame).transform);
-			o.option_noInstallText = Label("option_noInstallText",
+			o.option_reallyInstallSlimeText = Inspector.Label("option_reallyInstallSlimeText", ask);
+			o.option_yesInstallText = Inspector.Label("option_yesInstallText", Inspector.Button("YesInstallSlimeGame", ask, o.YesInstallSlimeGame).transform);
+			o.option_noInstallText = Inspector.Label("option_noInstallText",
 				Inspector.Button("NoInstallSlimeGame", ask, () => o.reallySlimeDownloadPanel.SetActive(false)).transform);
 
 			o.successToAchieveSlimeGem = Inspector.Obj("successToAchieveSlimeGem", canvas);
 			Transform got = o.successToAchieveSlimeGem.transform;
-			o.option_achieveGemBySlimeText = Label("option_achieveGemBySlimeText", got);
-			o.option_achieveGemBySlimeConfirmText = Label("option_achieveGemBySlimeConfirmText",
+			o.option_achieveGemBySlimeText = Inspector.Label("option_achieveGemBySlimeText", got);
+			o.option_achieveGemBySlimeConfirmText = Inspector.Label("option_achieveGemBySlimeConfirmText",
 				Inspector.Button("ConfirmSlimeGem", got, () => o.successToAchieveSlimeGem.SetActive(false)).transform);
 			Inspector.Fill(o);   // on/off and slime sprites
 			foreach (GameObject g in new[] { o.mainOption, o.ingameOption, o.quitDialog, o.reallySlimeDownloadPanel, o.successToAchieveSlimeGem })
@@ -412,22 +412,22 @@ namespace Host
 			GameObject movie = Inspector.Button("MovieImage", canvas, ads.OpenConfirmWatchDialog);
 			movie.AddComponent<Animator>();
 			var timer = movie.AddComponent<AdsTimer>();
-			timer.timerText = Label("timerText", movie.transform);
+			timer.timerText = Inspector.Label("timerText", movie.transform);
 			timer.timerText.enabled = false;
 			timer.freeGemPanel = Inspector.Obj("freeGemPanel", movie.transform);
 
 			ads.confirmWatchAd = Inspector.Obj("confirmWatchAd", canvas);
 			Transform ask = ads.confirmWatchAd.transform;
-			ads.reallyWatchAdsText = Label("reallyWatchAdsText", ask);
-			ads.yesWatchText = Label("yesWatchText", Inspector.Button("ShowRewardedGemAd", ask, ads.ShowRewardedGemAd).transform);
-			ads.noWatchText = Label("noWatchText", Inspector.Button("CloseConfirmWatchDialog", ask, ads.CloseConfirmWatchDialog).transform);
+			ads.reallyWatchAdsText = Inspector.Label("reallyWatchAdsText", ask);
+			ads.yesWatchText = Inspector.Label("yesWatchText", Inspector.Button("ShowRewardedGemAd", ask, ads.ShowRewardedGemAd).transform);
+			ads.noWatchText = Inspector.Label("noWatchText", Inspector.Button("CloseConfirmWatchDialog", ask, ads.CloseConfirmWatchDialog).transform);
 			ads.adSuccessDialog = Inspector.Obj("adSuccessDialog", canvas);
-			ads.getGemByAdText = Label("getGemByAdText", ads.adSuccessDialog.transform);
-			ads.confirmGemByAdText = Label("confirmGemByAdText",
+			ads.getGemByAdText = Inspector.Label("getGemByAdText", ads.adSuccessDialog.transform);
+			ads.confirmGemByAdText = Inspector.Label("confirmGemByAdText",
 				Inspector.Button("CloseGetGemDialog", ads.adSuccessDialog.transform, ads.CloseGetGemDialog).transform);
 			ads.adErrorDialog = Inspector.Obj("adErrorDialog", canvas);
-			ads.failWatchText = Label("failWatchText", ads.adErrorDialog.transform);
-			ads.confirmFailWatchText = Label("confirmFailWatchText",
+			ads.failWatchText = Inspector.Label("failWatchText", ads.adErrorDialog.transform);
+			ads.confirmFailWatchText = Inspector.Label("confirmFailWatchText",
 				Inspector.Button("CloseErrorDialog", ads.adErrorDialog.transform, ads.CloseErrorDialog).transform);
 			foreach (GameObject g in new[] { ads.confirmWatchAd, ads.adSuccessDialog, ads.adErrorDialog })
 				g.SetActive(false);
@@ -437,7 +437,6 @@ namespace Host
 
 		// ---- small helpers ----
 
-		static Text Label(string name, Transform parent) => Inspector.Obj(name, parent).AddComponent<Text>();
 
 		static Image Fill(string name, Transform parent) => Inspector.Obj(name, parent).AddComponent<Image>();
 

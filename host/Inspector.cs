@@ -71,6 +71,8 @@ namespace Host
             return go;
         }
 
+        public static Text Label(string name, Transform parent) => Obj(name, parent).AddComponent<Text>();
+
         // A button as the scene would have it: an Image and a Button whose onClick runs the handlers.
         public static GameObject Button(string name, Transform parent, params UnityAction[] onClick)
         {

@@ -24,25 +24,25 @@ namespace Host
 
 			// harbour and voyage top bars
 			gm.main_TopUI = Inspector.Obj("main_TopUI", ui);
-			gm.main_fuelText = Label("main_fuelText", gm.main_TopUI.transform);
+			gm.main_fuelText = Inspector.Label("main_fuelText", gm.main_TopUI.transform);
 			gm.ingame_TopUI = Inspector.Obj("ingame_TopUI", ui);
 			Transform top = gm.ingame_TopUI.transform;
-			gm.ingame_fishNumText = Label("ingame_fishNumText", top);
-			gm.ingame_scoreText = Label("ingame_scoreText", top);
-			gm.distanceText = Label("distanceText", top);
-			gm.currentFuelText = Label("currentFuelText", top);
+			gm.ingame_fishNumText = Inspector.Label("ingame_fishNumText", top);
+			gm.ingame_scoreText = Inspector.Label("ingame_scoreText", top);
+			gm.distanceText = Inspector.Label("distanceText", top);
+			gm.currentFuelText = Inspector.Label("currentFuelText", top);
 			gm.FuelGuage = Inspector.Obj("FuelGuage", top).AddComponent<Image>();
 			gm.boxUI = Inspector.Obj("boxUI", top);
-			gm.boxText = Label("boxText", gm.boxUI.transform);
+			gm.boxText = Inspector.Label("boxText", gm.boxUI.transform);
 			gm.boxUI.SetActive(false);
 			gm.ingame_TopUI.SetActive(false);
 
 			// pop-up figures after a catch (FuelText, ScoreText) and the milestone banner
 			gm.getItemTextSetAnim = Inspector.Obj("GetItemTextSet", ui).AddComponent<Animator>();
-			Label("FuelText", gm.getItemTextSetAnim.transform);
-			Label("ScoreText", gm.getItemTextSetAnim.transform);
+			Inspector.Label("FuelText", gm.getItemTextSetAnim.transform);
+			Inspector.Label("ScoreText", gm.getItemTextSetAnim.transform);
 			gm.distanceAnim = Inspector.Obj("DistanceAnim", ui).AddComponent<Animator>();
-			gm.distanceAnimText = Label("distanceAnimText", gm.distanceAnim.transform);
+			gm.distanceAnimText = Inspector.Label("distanceAnimText", gm.distanceAnim.transform);
 
 			// buttons of the harbour and the voyage
 			GameObject spawnerObj = Inspector.Obj("Spawner");
@@ -100,16 +100,16 @@ namespace Host
 			var translate = Inspector.Obj("MainSceneTranslate").AddComponent<MainSceneTranslate>();
 			gm.result_scorePanel = Inspector.Obj("result_scorePanel", ui);
 			Transform score = gm.result_scorePanel.transform;
-			gm.scoreResultText = Label("scoreResultText", score);
-			gm.resultDistanceText = Label("resultDistanceText", score);
-			gm.result_fishNumText = Label("result_fishNumText", score);
-			gm.result_boxNumText = Label("result_boxNumText", score);
+			gm.scoreResultText = Inspector.Label("scoreResultText", score);
+			gm.resultDistanceText = Inspector.Label("resultDistanceText", score);
+			gm.result_fishNumText = Inspector.Label("result_fishNumText", score);
+			gm.result_boxNumText = Inspector.Label("result_boxNumText", score);
 			gm.newRecordImage = Inspector.Obj("newRecordImage", score);
 			gm.newRecordImage.SetActive(false);
-			translate.resultFishText = Label("resultFishText", score);
-			translate.resultBoxText = Label("resultBoxText", score);
-			translate.resultRankText = Label("resultRankText", score);
-			translate.resultConfirmText = Label("resultConfirmText", Inspector.Button("FishSellShopOpen", score, gm.FishSellShopOpen).transform);
+			translate.resultFishText = Inspector.Label("resultFishText", score);
+			translate.resultBoxText = Inspector.Label("resultBoxText", score);
+			translate.resultRankText = Inspector.Label("resultRankText", score);
+			translate.resultConfirmText = Inspector.Label("resultConfirmText", Inspector.Button("FishSellShopOpen", score, gm.FishSellShopOpen).transform);
 			gm.result_scorePanel.SetActive(false);
 
 			gm.resultPanel = Inspector.Obj("resultPanel", ui);
@@ -126,16 +126,16 @@ namespace Host
 			{
 				int n = GameData.Fish[i], k = n;
 				sellFish[n] = Inspector.Button("SellFishButtonClick" + n, gm.sellFishSet.transform, () => gm.SellFishButtonClick(k));
-				sellCount[n] = Label(GameData.FishName[i], sellFish[n].transform);
+				sellCount[n] = Inspector.Label(GameData.FishName[i], sellFish[n].transform);
 				sellFish[n].SetActive(false);
 			}
-			gm.totalFishFarmNumText = Label("totalFishFarmNumText", result);
-			gm.totalGoldText = Label("totalGoldText", result);
-			gm.totalGold2Text = Label("totalGold2Text", result);
+			gm.totalFishFarmNumText = Inspector.Label("totalFishFarmNumText", result);
+			gm.totalGoldText = Inspector.Label("totalGoldText", result);
+			gm.totalGold2Text = Inspector.Label("totalGold2Text", result);
 			gm.resultFishfarmBGAnim = Inspector.Obj("resultFishfarmBGAnim", result).AddComponent<Animator>();
-			translate.sellButtonText = Label("sellButtonText", Inspector.Button("SellFish", result, gm.SellFish).transform);
+			translate.sellButtonText = Inspector.Label("sellButtonText", Inspector.Button("SellFish", result, gm.SellFish).transform);
 			Inspector.Button("SellFishByAd", result, gm.SellFishByAd);
-			translate.fishShopTopText = Label("fishShopTopText", result);
+			translate.fishShopTopText = Inspector.Label("fishShopTopText", result);
 			var book = Engine.Find("FishBookManager", true)?.GetComponent<FishBookManager>();
 			gm.result_fishbookButton = Inspector.Button("result_fishbookButton", result, () => book.OpenFishBook());
 			gm.result_fishbookButton.SetActive(false);
@@ -156,10 +156,10 @@ namespace Host
 				gm.harpoonSprite[i] = new Sprite { name = GameData.HarpoonName[i] };
 			gm.result_harpoon_effect_first = Inspector.Obj("result_harpoon_effect_first", box);
 			gm.result_harpoon_effect_already = Inspector.Obj("result_harpoon_effect_already", box);
-			gm.replaceGemText = Label("replaceGemText", gm.result_harpoon_effect_already.transform);
-			translate.alreadyPossessHarpoonText = Label("alreadyPossessHarpoonText", gm.result_harpoon_effect_already.transform);
+			gm.replaceGemText = Inspector.Label("replaceGemText", gm.result_harpoon_effect_already.transform);
+			translate.alreadyPossessHarpoonText = Inspector.Label("alreadyPossessHarpoonText", gm.result_harpoon_effect_already.transform);
 			gm.result_harpoon_confirmButton = Inspector.Button("GetHarpoonAndReGame", box, gm.GetHarpoonAndReGame);
-			gm.harpoonAcceptText = Label("harpoonAcceptText", gm.result_harpoon_confirmButton.transform);
+			gm.harpoonAcceptText = Inspector.Label("harpoonAcceptText", gm.result_harpoon_confirmButton.transform);
 			foreach (GameObject g in new[] { gm.result_harpoon_effect_first, gm.result_harpoon_effect_already, gm.result_harpoon_confirmButton, gm.resultHarpoon })
 				g.SetActive(false);
 
@@ -168,12 +168,12 @@ namespace Host
 
 			// review prompt (sixth play)
 			gm.reviewPanel = Inspector.Obj("reviewPanel", ui);
-			translate.reviewExplanationText = Label("reviewExplanationText", gm.reviewPanel.transform);
-			translate.yesReviewText = Label("yesReviewText", Inspector.Button("YesReviewGame", gm.reviewPanel.transform, gm.YesReviewGame).transform);
-			translate.noReviewText = Label("noReviewText", Inspector.Button("NoReviewGame", gm.reviewPanel.transform, () => gm.reviewPanel.SetActive(false)).transform);
+			translate.reviewExplanationText = Inspector.Label("reviewExplanationText", gm.reviewPanel.transform);
+			translate.yesReviewText = Inspector.Label("yesReviewText", Inspector.Button("YesReviewGame", gm.reviewPanel.transform, gm.YesReviewGame).transform);
+			translate.noReviewText = Inspector.Label("noReviewText", Inspector.Button("NoReviewGame", gm.reviewPanel.transform, () => gm.reviewPanel.SetActive(false)).transform);
 			gm.successReviewPanel = Inspector.Obj("successReviewPanel", ui);
-			translate.reviewAchieveGemText = Label("reviewAchieveGemText", gm.successReviewPanel.transform);
-			translate.confirmReviewAchieveText = Label("confirmReviewAchieveText",
+			translate.reviewAchieveGemText = Inspector.Label("reviewAchieveGemText", gm.successReviewPanel.transform);
+			translate.confirmReviewAchieveText = Inspector.Label("confirmReviewAchieveText",
 				Inspector.Button("ConfirmReviewAchieve", gm.successReviewPanel.transform, () => gm.successReviewPanel.SetActive(false)).transform);
 			gm.reviewPanel.SetActive(false);
 			gm.successReviewPanel.SetActive(false);
@@ -265,18 +265,18 @@ namespace Host
 			var tm = Inspector.Obj("TutorialManager").AddComponent<TutorialManager>();
 			var tt = Inspector.Obj("TutorialTranslate").AddComponent<TutorialTranslate>();
 			tm.attackFishTutorial = Inspector.Obj("attackFishTutorial", tm.transform);
-			tt.attackFishTutorialText = Label("attackFishTutorialText",
+			tt.attackFishTutorialText = Inspector.Label("attackFishTutorialText",
 				Inspector.Button("AttackFishTutorialEnd", tm.attackFishTutorial.transform, tm.AttackFishTutorialEnd).transform);
 			tm.resultTutorial1 = Inspector.Obj("resultTutorial1", gm.resultPanel.transform);
-			tt.resultTutorialText1 = Label("resultTutorialText1", tm.resultTutorial1.transform);
+			tt.resultTutorialText1 = Inspector.Label("resultTutorialText1", tm.resultTutorial1.transform);
 			tm.resultTutorial2 = Inspector.Obj("resultTutorial2", gm.resultPanel.transform);
-			tt.resultTutorialText2 = Label("resultTutorialText2", tm.resultTutorial2.transform);
+			tt.resultTutorialText2 = Inspector.Label("resultTutorialText2", tm.resultTutorial2.transform);
 			tm.goToFishfarmTutorial = Inspector.Obj("goToFishfarmTutorial", gm.fishFarmButton.transform);
-			tt.goToFishfarmTutorialText = Label("goToFishfarmTutorialText", tm.goToFishfarmTutorial.transform);
-			tt.redTouchTutorialText = Label("redTouchTutorialText", gm.touchButton.transform);
+			tt.goToFishfarmTutorialText = Inspector.Label("goToFishfarmTutorialText", tm.goToFishfarmTutorial.transform);
+			tt.redTouchTutorialText = Inspector.Label("redTouchTutorialText", gm.touchButton.transform);
 			GameObject shopTutorial = Inspector.Obj("shopTutorial", tm.transform);
-			tt.shopTutorialText1 = Label("shopTutorialText1", shopTutorial.transform);
-			tt.shopTutorialText2 = Label("shopTutorialText2", shopTutorial.transform);
+			tt.shopTutorialText1 = Inspector.Label("shopTutorialText1", shopTutorial.transform);
+			tt.shopTutorialText2 = Inspector.Label("shopTutorialText2", shopTutorial.transform);
 			shopTutorial.SetActive(false);
 		}
 
@@ -553,7 +553,6 @@ namespace Host
 
 		// ---- small helpers ----
 
-		static Text Label(string name, Transform parent) => Inspector.Obj(name, parent).AddComponent<Text>();
 
 		static Transform Place(string name, Transform parent, Vector3 localPos, string tag = null)
 		{

@@ -93,8 +93,8 @@ namespace Host
 			fever.timerText.enabled = false;
 			var translate = Inspector.Obj("FishfarmTranslate").AddComponent<FishfarmTranslate>();
 			translate.reactiveFeverButtonText = Inspector.Obj("reactiveFeverButtonText", fever.feverDialog.transform).AddComponent<Text>();
-			translate.yesFeverText = Label("yesFeverText", Inspector.Button("YesPurchaseFeverButton", fever.feverDialog.transform, fever.YesPurchaseFeverButton));
-			translate.noFeverText = Label("noFeverText", Inspector.Button("NoPurchaseFeverButton", fever.feverDialog.transform, fever.NoPurchaseFeverButton));
+			translate.yesFeverText = Inspector.Label("yesFeverText", Inspector.Button("YesPurchaseFeverButton", fever.feverDialog.transform, fever.YesPurchaseFeverButton).transform);
+			translate.noFeverText = Inspector.Label("noFeverText", Inspector.Button("NoPurchaseFeverButton", fever.feverDialog.transform, fever.NoPurchaseFeverButton).transform);
 			translate.selectFishText = selectFishText;
 			fever.feverDialog.SetActive(false);
 
@@ -194,6 +194,5 @@ namespace Host
 			return t;
 		}
 
-		static Text Label(string name, GameObject parent) => Inspector.Obj(name, parent.transform).AddComponent<Text>();
 	}
 }
