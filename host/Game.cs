@@ -132,7 +132,8 @@ namespace Host
 						Console.WriteLine("wait needs a number of seconds");
 						return;
 					}
-					for (int i = Mathf.RoundToInt(seconds / Step); i > 1 && !Engine.QuitRequested; i--)
+					// the last three frames are the ones every command runs after it
+					for (int i = Mathf.RoundToInt(seconds / Step); i > 3 && !Engine.QuitRequested; i--)
 						Engine.Step(Step);
 					return;
 				case "pause":
