@@ -12,14 +12,11 @@ namespace GooglePlayGames
 	public class PlayGamesPlatform : Local
 	{
 		static PlayGamesPlatform instance;
-		public static PlayGamesPlatform Instance => instance ??= new PlayGamesPlatform(new PlayGamesClientConfiguration());
+		public static PlayGamesPlatform Instance => instance ??= new PlayGamesPlatform();
 
-		public readonly PlayGamesClientConfiguration configuration;
 		public ISavedGameClient SavedGame { get; } = new SavedGameFiles();
 
-		PlayGamesPlatform(PlayGamesClientConfiguration configuration) { this.configuration = configuration; }
-
-		public static void InitializeInstance(PlayGamesClientConfiguration configuration) { instance = new PlayGamesPlatform(configuration); }
+		public static void InitializeInstance(PlayGamesClientConfiguration configuration) { instance = new PlayGamesPlatform(); }
 
 		public static PlayGamesPlatform Activate()
 		{

@@ -1,4 +1,4 @@
-// Stands in for UnityEngine.Animator: no clips; triggers counted per name, bools kept, and the host's animation events run the frame after their trigger.
+// Stands in for UnityEngine.Animator: no clips; triggers counted per name, bools not kept (nothing reads them), and the host's animation events run the frame after their trigger.
 using System;
 using System.Collections.Generic;
 using System.Runtime.CompilerServices;
@@ -7,7 +7,7 @@ namespace UnityEngine
 {
 	public class Animator : Behaviour
 	{
-		class State { public readonly Dictionary<string, int> triggers = new Dictionary<string, int>(); public readonly Dictionary<string, bool> bools = new Dictionary<string, bool>(); public string last; }
+		class State { public readonly Dictionary<string, int> triggers = new Dictionary<string, int>(); }
 
 		// per instance, so a clone starts afresh; the event list (a field) goes with Instantiate
 		static readonly ConditionalWeakTable<Animator, State> states = new ConditionalWeakTable<Animator, State>();
@@ -15,18 +15,15 @@ namespace UnityEngine
 		List<(string trigger, Action action, GameObject home)> events = new List<(string, Action, GameObject)>();
 
 		public Dictionary<string, int> triggers => S.triggers;
-		public Dictionary<string, bool> bools => S.bools;
-		public string lastTrigger => S.last;
 
 		public void SetTrigger(string name)
 		{
 			S.triggers[name] = S.triggers.GetValueOrDefault(name) + 1;
-			S.last = name;
 			foreach (var e in events)
 				if (e.trigger == name) Engine.Later(Rebind(e.action, e.home), this);
 		}
 
-		public void SetBool(string name, bool value) { S.bools[name] = value; }
+		public void SetBool(string name, bool value) { }
 
 		// Stand-in only: what the clip started by this trigger would call as its animation event.
 		public void OnTrigger(string trigger, Action action) { events.Add((trigger, action, gameObject)); }

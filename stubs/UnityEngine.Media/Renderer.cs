@@ -45,7 +45,6 @@ namespace UnityEngine
 	public class LineRenderer : Renderer
 	{
 		public Vector3[] positions = new Vector3[2];
-		public Color startColor = Color.white, endColor = Color.white;
 
 		public void SetPosition(int index, Vector3 position)
 		{
@@ -53,6 +52,6 @@ namespace UnityEngine
 			positions[index] = position;
 		}
 
-		public void SetColors(Color start, Color end) { startColor = start; endColor = end; }
+		public void SetColors(Color start, Color end) { }   // nothing drawn
 	}
 }

@@ -17,11 +17,9 @@ namespace UnityEngine
 		public Component GetComponent(Type type) => go.GetComponent(type);
 		public T[] GetComponents<T>() => go.GetComponents<T>();
 		public T GetComponentInChildren<T>(bool includeInactive = false) => go.GetComponentInChildren<T>(includeInactive);
-		public T[] GetComponentsInChildren<T>(bool includeInactive = false) => go.GetComponentsInChildren<T>(includeInactive);
 		public bool CompareTag(string t) => go.tag == t;
 		public void SendMessage(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver) =>
 			go.SendMessage(methodName, value, options);
-		public void SendMessage(string methodName, SendMessageOptions options) => go.SendMessage(methodName, null, options);
 	}
 
 	public class Behaviour : Component
@@ -33,7 +31,5 @@ namespace UnityEngine
 			get => on;
 			set { if (on == value) return; on = value; if (go != null) Engine.Refresh(go, this); }
 		}
-
-		public bool isActiveAndEnabled => on && go != null && go.Live;
 	}
 }

@@ -1,10 +1,9 @@
 // Stand-in for UnityEngine.Transform and RectTransform (Unity engine): position, rotation and scale in a parent chain.
-using System.Collections;
 using System.Collections.Generic;
 
 namespace UnityEngine
 {
-	public class Transform : Component, IEnumerable
+	public class Transform : Component
 	{
 		internal Transform par;
 		internal List<Transform> kids = new List<Transform>();
@@ -52,20 +51,7 @@ namespace UnityEngine
 
 		public Transform parent { get => par; set => SetParent(value, true); }
 		public Transform root { get { Transform t = this; while (t.par != null) t = t.par; return t; } }
-		public int childCount => kids.Count;
 		public Transform GetChild(int i) => kids[i];
-		public IEnumerator GetEnumerator() => new List<Transform>(kids).GetEnumerator();
-
-		public Transform Find(string n)
-		{
-			Transform t = this;
-			foreach (string part in n.Split('/'))
-			{
-				t = t.kids.Find(k => k.go.name == part);
-				if (t == null) return null;
-			}
-			return t;
-		}
 
 		public void SetParent(Transform p) => SetParent(p, true);
 
