@@ -181,7 +181,8 @@ namespace Host
 			GameManager gm = scene == 0 ? Engine.Find("GameManager", false)?.GetComponent<GameManager>() : null;
 			if (gm != null)
 				s.AppendLine($"voyage: distance {gm.moveDistance:0.#}  score {gm.scoreValue}  fish {gm.totalCatchFishNum}  boxes {gm.catchBoxNum}"
-					+ $"  timeScale {Time.timeScale}  started {GameManager.gameStart}  ended {GameManager.gameEnd}");
+					+ $"  timeScale {Time.timeScale}  started {GameManager.gameStart}  ended {GameManager.gameEnd}"
+					+ (Engine.Find("HarpoonLine", false)?.GetComponent<SpriteRenderer>().enabled == true ? "  aiming line shown" : ""));
 			s.AppendLine("texts:");
 			foreach (GameObject g in Engine.Objects(false))
 				foreach (Text t in g.GetComponents<Text>())

@@ -53,7 +53,8 @@ namespace Host
 		public static readonly int[] ShipPrice = { 0, 3000, 50, 8000, 100, 15000, 25000, 40000, 200, 60000, 80000, 100000, 400,
 			150000, 200000, 300000 };
 
-		// Harpoons: CircleCollider2D radius, swing (degrees/s), weight (flight speed 6/weight); penetration, magnetic.
+		// Harpoons: CircleCollider2D radius, swing (degrees/s), weight (flight speed 6/weight); penetration, magnetic and the
+		// aiming line as the inventory texts give them.
 		public static readonly string[] HarpoonName = { "Wooden Harpoon", "Iron Harpoon", "Bronze Harpoon", "Steel Harpoon", "Bone Harpoon",
 			"Coral Harpoon", "Twin Harpoon", "Trident", "Amplifying Spear", "Heavy Harpoon", "Wide Harpoon", "Swift Harpoon",
 			"Blade Harpoon", "Storm Harpoon", "Cutting Spear", "Piercing Harpoon", "Loot Spear", "Magnet Harpoon",
@@ -64,10 +65,11 @@ namespace Host
 			90f, 95f, 90f, 92f, 95f, 95f, 80f, 100f, 105f, 110f };
 		public static readonly float[] HarpoonWeight = { 0.5f, 0.48f, 0.46f, 0.45f, 0.42f, 0.4f, 0.42f, 0.38f, 0.4f, 0.8f, 0.6f, 0.25f,
 			0.35f, 0.33f, 0.35f, 0.32f, 0.3f, 0.3f, 0.7f, 0.3f, 0.28f, 0.25f };
-		public static readonly bool[] HarpoonPenetration = { false, false, false, false, false, false, false, true, false, true, false, false,
-			false, true, false, true, false, false, false, true, true, true };
-		public static readonly bool[] HarpoonMagnetic = { false, false, false, false, false, false, false, false, false, false, false, false,
-			false, false, false, false, false, true, false, false, false, true };
+		public static readonly bool[] HarpoonPenetration = { false, true, false, false, false, true, false, true, false, false, true, true,
+			false, true, false, false, false, true, false, true, true, true };
+		public static readonly bool[] HarpoonMagnetic = { false, false, true, false, false, false, false, true, false, false, false, false,
+			false, true, false, false, false, false, false, false, true, true };
+		public static readonly int[] HarpoonWithLine = { 6, 15, 21 };
 
 		// Shop upgrades (index = level; bottle and farm go to level 7, attack damage to 6) and DataManager's start values.
 		public static readonly int[] BottlePrice = { 1000, 3000, 8000, 20000, 50000, 100000, 200000, 0 };

@@ -188,9 +188,6 @@ namespace Host
 			gm.harpoonSpawnPoint = Place("harpoonSpawnPoint", null, HarpoonPos);
 			Place("Player_SpawnPoint", null, ShipPos);
 			Place("DisappearPos", null, new Vector3(-15f, 2f, 0f));
-			var harpoonLine = Inspector.Obj("HarpoonLine").AddComponent<SpriteRenderer>();
-			harpoonLine.transform.position = HarpoonPos;
-			harpoonLine.enabled = false;
 			Inspector.Fill(gm);
 			// the arrays by item number after Fill, which would fill their empty slots
 			gm.resultSellFish = sellFish;
@@ -382,6 +379,8 @@ namespace Host
 				c.pickedItem = new System.Collections.Generic.List<GameObject>();
 				Place("HarpoonHead", h.transform, new Vector3(-0.6f, 0f, 0f), "HarpoonHead");
 				Place("RopeEnd", h.transform, new Vector3(0.4f, 0f, 0f), "RopeEnd");
+				if (System.Array.IndexOf(GameData.HarpoonWithLine, i) >= 0)
+					Place("HarpoonLine", h.transform, new Vector3(-3f, 0f, 0f)).gameObject.AddComponent<SpriteRenderer>().enabled = false;
 				harpoons[i] = h;
 			}
 			return harpoons;

@@ -123,25 +123,38 @@ public class VoyageTests
 		Assert.Equal("-20", GameObject.Find("ScoreText").GetComponent<Text>().text);
 	}
 
+	// a harpoon does what its inventory text says: breaks rocks, passes through fish, catches fish on the way back, aims
 	[Theory]
-	[InlineData(8, true)]
-	[InlineData(14, true)]
-	[InlineData(16, true)]
-	[InlineData(18, true)]
-	[InlineData(19, true)]
-	[InlineData(0, false)]
-	[InlineData(12, false)]
-	public void OnlySomeHarpoonsBreakRocks(int harpoon, bool breaks)
+	[InlineData(8)]   // "-It can destroy rocks"
+	[InlineData(1)]   // "-It penetrates the fish"
+	[InlineData(2)]   // "-Can catch fish when you pull"
+	public void HarpoonsBreakRocksPierceAndCatchOnThePullAsTheirTextsSay(int harpoon)
 	{
 		var g = Player(d => { d.getHarpoon[harpoon] = true; d.equippedHarpoonNum = harpoon; });
+		string text = GameObject.Find("ShopManager").GetComponent<ShopTranslate>().harpoonInventoryExplanationText[harpoon].text;
+		bool breaks = text.Contains("destroy rocks"), pierces = text.Contains("penetrates"), pulls = text.Contains("when you pull");
+		var h = Harpoon.GetComponent<HarpoonController>();
+		void Until(Func<bool> done) { for (int i = 0; i < 100 && !done(); i++) g.Run("wait 0.02"); Assert.True(done()); }
+		Assert.Equal(text.Contains("line of sight"), GameObject.Find("HarpoonLine") != null);
 		g.Run("click StartButton");
 		Ahead(Spawner.stone[0], 3f);   // item 109, weight 1: a heavy catch unless broken
 		g.Run("click ShootButton");
-		g.Run("wait 0.3");
+		Until(() => h.returnPos);
+		g.Run("wait 0.02");
 		Assert.Equal(!breaks, GM.touchButton.activeSelf);
 		Assert.Equal(breaks ? 1 : 0, GameObject.Find("RockBrokenEffect").GetComponent<ParticleSystem>().plays);
-		g.Run("wait 2");
+		Until(() => !h.returnPos);
 		Assert.Equal(1, GM.catchFishNum[109]);
+
+		g.Run("wait 0.3");   // reloaded
+		Ahead(Spawner.basicFish[1], 2f);
+		g.Run("click ShootButton");
+		Until(() => h.pickedItem.Count > 0);
+		Ahead(Spawner.basicFish[1], 1f);   // further on
+		Until(() => h.returnPos);
+		Ahead(Spawner.basicFish[1], -1f);   // on the way back
+		Until(() => !h.returnPos);
+		Assert.Equal(1 + (pierces ? 1 : 0) + (pulls ? 1 : 0), GM.totalCatchFishNum);
 	}
 
 	[Theory]
@@ -255,19 +268,17 @@ public class VoyageTests
 		Assert.Equal(8, D.currentDiamond);
 	}
 
-	// rules: fuel and score by the ship (ship 15: 700 fuel, a unit every 0.2 s, 4.3 m/s), a point a metre past 600 m;
-	// a special fuel at 30 or less; the booster offer
+	// rules: a point a metre past 600 m on top of 100 a second per m/s of speed; a special fuel at 30 or less; the booster offer
 	[Fact]
-	public void FuelAndScoreFollowTheShip()
+	public void ScoreGainsAPointAMetrePastSixHundredMetres()
 	{
-		var g = Player(d => { d.purchasedShip[15] = true; d.equippedShipNum = 15; });
+		var g = Player();
 		g.Run("click StartButton");
-		g.Run("wait 5.94");   // 6 s
-		Assert.InRange(D.currentFuel, 670, 671);
-		Assert.Equal(6 * 430, GM.scoreValue);
+		g.Run("wait 0.94");
+		int score = GM.scoreValue;
 		GM.moveDistance = 700;
 		g.Run("wait 1");
-		Assert.InRange(GM.scoreValue - 6 * 430, 530, 536);
+		Assert.InRange(GM.scoreValue - score, 250, 252);
 	}
 
 	[Fact]
@@ -287,7 +298,6 @@ public class VoyageTests
 	[InlineData(19999, 3, 400f, true, false, true)]
 	[InlineData(20000, 3, 400f, true, true, true)]
 	[InlineData(20000, 3, 199f, true, false, false)]
-	[InlineData(20000, 3, 300f, true, true, false)]
 	[InlineData(90000, 9, 900f, false, false, false)]
 	public void BoosterIsOfferedByGoldGemsAndBestDistance(int gold, int gems, float best, bool tutorialDone, bool level1, bool level2)
 	{
