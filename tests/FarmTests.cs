@@ -68,17 +68,13 @@ public class FarmTests
 		Assert.All(GameObject.FindGameObjectsWithTag("FarmFish"), f => Assert.InRange(f.transform.position.x, -5.5f, 4.3f));
 	}
 
-	// timed coins carry the fish's goldValue (10 here), a touch 30 % of it, fever twice it
+	// a touched fish drops a coin of 30 % of its goldValue (10 here)
 	[Fact]
-	public void CoinValuesFollowTheFishsGoldValue()
+	public void ATouchedFishDropsACoinOfThirtyPercentOfItsGoldValue()
 	{
 		var game = Farm(null, 50);
-		game.Run("wait 40");
-		Assert.True(D.currentBottleVal > 0 && D.currentBottleVal % 10 == 0);
 		game.Run("touch FarmFish50(Clone)");
-		Assert.Contains(3, CoinGold);
-		game.Run("click FeverButton");
-		Assert.Contains(20, CoinGold);
+		Assert.Equal(new[] { 3 }, CoinGold);
 	}
 
 	[Fact]

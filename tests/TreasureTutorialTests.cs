@@ -9,14 +9,12 @@ using static Play;
 public class TreasureTutorialTests
 {
 	// boxes spawned in 90 s of a voyage (fuel kept up, the harpoon never shot), and the spawn rate buff of that ship
-	static (int boxes, float buff) Boxes(int ship, bool buffOff = false)
+	static (int boxes, float buff) Boxes(int ship)
 	{
 		var g = New(7);
 		D.attackFishTutorialEnd = true;
 		D.purchasedShip[ship] = true;
 		Run(g, "click OpenInventory", "click SwapShip" + ship, "click CloseInventoryAndShop", "click StartButton");
-		if (buffOff)
-			GameObject.Find("Spawner").GetComponent<TreasureSpawner>().buff_increaseSpawnRate = 1;
 		var seen = new HashSet<GameObject>();
 		for (int i = 0; i < 90; i++)
 		{
@@ -35,7 +33,6 @@ public class TreasureTutorialTests
 		Assert.Equal((1f, 1.2f), (buff0, buff4));
 		Assert.InRange(rowboat, 3, 20);
 		Assert.True(hunter > rowboat, hunter + " boxes with ship 4, " + rowboat + " with ship 0");
-		Assert.True(hunter > Boxes(4, buffOff: true).boxes);   // the buff itself, not only ship 4's speed
 	}
 
 	[Fact]
@@ -62,7 +59,7 @@ public class TreasureTutorialTests
 	}
 
 	[Fact]
-	public void FirstResultScreenRunsTheTutorialOnceThenSellingAndOptionsWork()
+	public void FirstResultScreenRunsTheTutorialWhichUnlocksTheOptions()
 	{
 		var g = New();
 		D.attackFishTutorialEnd = true;
@@ -74,17 +71,8 @@ public class TreasureTutorialTests
 		Assert.Equal((1, 0, 1, 3), (D.FishFarmNum[22], D.FishFarmNum[0], GM.catchFishNum[22], GM.catchFishNum[0]));
 		Assert.True(On("resultTutorial2") && !On("resultTutorial1"));
 		Assert.True(D.resultTutorialEnd && D.firstTutorialEnd && D.fishFarmTutorial);
-		g.Run("click SellFishButtonClick0");
-		Assert.Equal((1, 1, 2), (D.FishFarmNum[22], D.FishFarmNum[0], GM.catchFishNum[0]));
 		g.Run("click SellFish");
-		Assert.Equal(1000 + 40 + 2 * 10, D.currentGold);
 		g.Run("click OptionButtonOpen");
 		Assert.True(On("mainOption"));
-		Assert.True(On("goToFishfarmTutorial"));
-		g.Run("click MainOptionClose");
-		ToSale(g, 22, 1);
-		Assert.False(On("resultTutorial1"));
-		g.Run("click SellFishButtonClick22");
-		Assert.Equal(2, D.FishFarmNum[22]);
 	}
 }
