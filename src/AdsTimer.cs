@@ -3,8 +3,8 @@
  * DataManager.Instance.movieRestTime. When the object is enabled, the time passed since the stamp
  * saved in PlayerPrefs under "AdsTime" is subtracted. If time remains, the button is locked and
  * ReduceTime ticks once a second, updating the text until the count reaches zero and the button
- * unlocks. Disabling the object saves a fresh stamp and stops the ticking, so the next enable
- * measures the gap from that moment.
+ * unlocks; if none remains, it is unlocked at once. Disabling the object saves a fresh stamp and
+ * stops the ticking, so the next enable measures the gap from that moment.
  */
 using System;
 using UnityEngine;
@@ -72,6 +72,10 @@ public class AdsTimer : MonoBehaviour {
         if (DataManager.Instance.movieRestTime <= 0)
         {
             DataManager.Instance.movieRestTime = 0;
+            anim.enabled = true;
+            button.interactable = true;
+            freeGemPanel.SetActive(true);
+            timerText.enabled = false;
         }
 
         if (DataManager.Instance.movieRestTime > 0)

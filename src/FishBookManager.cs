@@ -95,7 +95,10 @@ public class FishBookManager : MonoBehaviour
         SetUnlockFishImage();
         SelectFishLevelTap(0);
         
-        currentTimeScale = Time.timeScale;
+        if (bookOpen == false)
+        {
+            currentTimeScale = Time.timeScale;
+        }
 
         bookOpen = !bookOpen;
         fishBook.SetActive(bookOpen);

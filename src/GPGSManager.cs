@@ -39,6 +39,12 @@ public class GPGSManager : MonoBehaviour
     /// </summary>
     bool isSaving;
 
+    /// <summary>
+    /// Time.realtimeSinceStartup at the last cloud save; what was played since is added to the
+    /// snapshot's played time.
+    /// </summary>
+    float playedTimeSaved;
+
     public static GPGSManager Instance
     {
         get
@@ -130,8 +136,9 @@ public class GPGSManager : MonoBehaviour
                 // The played time written here is what UseLongestPlaytime compares when copies
                 // conflict.
                 builder = builder
-                    .WithUpdatedPlayedTime(System.DateTime.Now.TimeOfDay)
+                    .WithUpdatedPlayedTime(game.TotalTimePlayed + TimeSpan.FromSeconds(Time.realtimeSinceStartup - playedTimeSaved))
                     .WithUpdatedDescription("Saved Game at " + System.DateTime.Now);
+                playedTimeSaved = Time.realtimeSinceStartup;
 
                 SavedGameMetadataUpdate updatedMetadata = builder.Build();
 

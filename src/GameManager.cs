@@ -835,7 +835,8 @@ public class GameManager : MonoBehaviour
 	public void ClickHarpoonBox ()
 	{
 		box_backEffect.GetComponent<Animator> ().enabled = false;
-		box_backEffect.GetComponent<iTween> ().enabled = false;
+		if (box_backEffect.GetComponent<iTween> () != null)
+			box_backEffect.GetComponent<iTween> ().enabled = false;
 		box_backEffect.GetComponent<Button> ().enabled = false;
 		SetResultHarpoon ();
 

@@ -43,14 +43,16 @@ public class OptionController : MonoBehaviour
     public Sprite en_slimeImage;
 
         private float currentTimeScale = 1.0f;
+        private float quitTimeScale = 1.0f;
 
     void OpenQuitDialog()
     {
         if(GameManager.booster)
         return;
         SoundManager.Instance.ClickSound();
+        if (!quitDialog.activeSelf)
+        quitTimeScale = Time.timeScale;
         quitDialog.SetActive(true);
-        currentTimeScale = Time.timeScale;
         if (GameManager.gameStart)
         Time.timeScale = 0;
     }
@@ -59,7 +61,7 @@ public class OptionController : MonoBehaviour
     {
         SoundManager.Instance.ClickSound();
         quitDialog.SetActive(false);
-        Time.timeScale = currentTimeScale;
+        Time.timeScale = quitTimeScale;
     }
 
     public void QuitGame()

@@ -235,7 +235,7 @@ public class SaveAndLoad : MonoBehaviour {
 				File.Copy(Application.persistentDataPath + "/playerInfo.dat", Application.persistentDataPath + "/playerInfoTemp.dat", true);
 			}
 
-			FileStream fs = File.Create(Application.persistentDataPath + "/playerInfo.dat");
+			using FileStream fs = File.Create(Application.persistentDataPath + "/playerInfo.dat");
 			bf.Serialize(fs,pd);
 			fs.Flush();
 			fs.Close();
@@ -249,7 +249,7 @@ public class SaveAndLoad : MonoBehaviour {
 			if (File.Exists(Application.persistentDataPath + "/playerInfo.dat")) {
 				BinaryFormatter bf = new BinaryFormatter ();
 				bf.Binder = new PlayerDataBinder();
-				FileStream fs = File.Open (Application.persistentDataPath + "/playerInfo.dat", FileMode.Open);
+				using FileStream fs = File.Open (Application.persistentDataPath + "/playerInfo.dat", FileMode.Open);
 				PlayerData pd = (PlayerData)bf.Deserialize (fs);
 
 				fs.Close ();
@@ -331,7 +331,7 @@ public class SaveAndLoad : MonoBehaviour {
 				Debug.Log("load");
 				BinaryFormatter bf = new BinaryFormatter ();
 				bf.Binder = new PlayerDataBinder();
-				FileStream fs = File.Open (Application.persistentDataPath + "/playerInfoTemp.dat", FileMode.Open);
+				using FileStream fs = File.Open (Application.persistentDataPath + "/playerInfoTemp.dat", FileMode.Open);
 				PlayerData pd = (PlayerData)bf.Deserialize (fs);
 
 				fs.Close ();

@@ -347,7 +347,7 @@ public class Spawner : MonoBehaviour
         }
         else
         {
-            StartCoroutine(basicFishCor[0]);
+            Invoke("BasicFishSpawnSetting", 1);
         }
     }
 
@@ -403,7 +403,7 @@ public class Spawner : MonoBehaviour
         }
         else
         {
-            StartCoroutine(badFishCor[0]);
+            Invoke("BadFishSpawnSetting", 1);
         }
     }
 
@@ -451,7 +451,7 @@ public class Spawner : MonoBehaviour
         }
         else
         {
-            StartCoroutine(goldFishCor[0]);
+            Invoke("GoldFishSpawnSetting", 1);
         }
     }
 
@@ -499,7 +499,7 @@ public class Spawner : MonoBehaviour
         }
         else
         {
-            StartCoroutine(bigFishCor[0]);
+            Invoke("BigFishSpawnSetting", 1);
         }
     }
 
@@ -543,7 +543,7 @@ public class Spawner : MonoBehaviour
         }
         else
         {
-            StartCoroutine(attackFishCor[0]);
+            Invoke("AttackFishSpawnSetting", 1);
         }
     }
 
@@ -575,7 +575,7 @@ public class Spawner : MonoBehaviour
         }
         else
         {
-            StartCoroutine(octopusCor[0]);
+            Invoke("OctopusSpawnSetting", 1);
         }
     }
 
@@ -607,7 +607,7 @@ public class Spawner : MonoBehaviour
         }
         else
         {
-            StartCoroutine(seaweedCor[0]);
+            Invoke("SeaweedSpawnSetting", 1);
         }
     }
 
@@ -639,7 +639,7 @@ public class Spawner : MonoBehaviour
         }
         else
         {
-            StartCoroutine(stoneCor[0]);
+            Invoke("StoneSpawnSetting", 1);
         }
     }
 
@@ -667,7 +667,7 @@ public class Spawner : MonoBehaviour
         }
         else
         {
-            StartCoroutine(fuelCor[0]);
+            Invoke("FuelSpawnSetting", 1);
         }
     }
 
@@ -695,7 +695,7 @@ public class Spawner : MonoBehaviour
         }
         else
         {
-            StartCoroutine(poisionCor[0]);
+            Invoke("PoisionSpawnSetting", 1);
         }
     }
 

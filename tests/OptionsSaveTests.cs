@@ -46,10 +46,14 @@ public class OptionsSaveTests
 		game.Run("wait 2");
 		Assert.True(Obj("ingameOption").activeSelf);
 		Assert.Equal(distance, gm.moveDistance);   // the voyage waits
+		game.Run("key escape");
+		game.Run("click ResumeGame");
+		Assert.Equal(0f, Time.timeScale);   // the options still open
 		game.Run("click IngameOptionClose");
 		game.Run("wait 1");
 		Assert.True(gm.moveDistance > distance);
 
+		game.Run("key escape");
 		game.Run("key escape");
 		Assert.True(Obj("quitDialog").activeSelf);
 		Assert.Equal(0f, Time.timeScale);
@@ -111,6 +115,7 @@ public class OptionsSaveTests
 		game.Run("click OptionButtonOpen");
 		game.Run("click SaveCloudData");
 		Assert.Equal(SaveAndLoad.Instance.GetSaveString(), File.ReadAllText(Path.Combine(dir, "savedgames", "FishingGameSave.bin")));
+		float played = Time.realtimeSinceStartup;
 
 		DataManager.Instance.currentGold = 1;
 		game.Run("click LoadCloudData");
@@ -128,6 +133,14 @@ public class OptionsSaveTests
 		Assert.Contains("saved games shown: FishingGameSave", game.Output);
 		Assert.Equal(4321, DataManager.Instance.currentGold);
 		Assert.DoesNotContain("saved games", game.Run("click FishFarmButton") + game.Run("click GoToIngameScene"));
+		// its played time: the first device's seconds played, then this one's (each save is 3 frames before the reading)
+		game.Run("click OptionButtonOpen");
+		game.Run("click SaveCloudData");
+		played += Time.realtimeSinceStartup;
+		game.Run("wait 2");
+		game.Run("click SaveCloudData");
+		double total = TimeSpan.FromTicks(long.Parse(File.ReadAllText(Path.Combine(dir, "savedgames", "FishingGameSave.time")))).TotalSeconds;
+		Assert.InRange(total, played + 1.93, played + 1.95);
 	}
 
 	[Fact]

@@ -266,17 +266,22 @@ public class ResultShopTests
 		Assert.Equal((0, true, true), (D.movieRestTime, Movie.interactable, On("freeGemPanel")));
 	}
 
-	// away and back (pause, resume) with the stamp that far in the past: taken off, clamped to 0..1000 s
+	// away and back (pause and resume, or the button hidden and shown again) with the stamp that far in the past:
+	// taken off, clamped to 0..1000 s
 	[Theory]
-	[InlineData(30, false)]
-	[InlineData(1800, true)]
-	public void TimeAwayIsTakenOffTheCooldown(int away, bool unlocked)
+	[InlineData(30, false, false)]
+	[InlineData(1800, true, false)]
+	[InlineData(1800, true, true)]
+	public void TimeAwayIsTakenOffTheCooldown(int away, bool unlocked, bool hidden)
 	{
 		var g = New();
-		Run(g, "click MovieImage", "click ShowRewardedGemAd", "click CloseGetGemDialog", "pause");
+		Run(g, "click MovieImage", "click ShowRewardedGemAd", "click CloseGetGemDialog", hidden ? "" : "pause");
+		Movie.gameObject.SetActive(!hidden);
 		int rest = D.movieRestTime;
 		PlayerPrefs.SetString("AdsTime", DateTime.Now.AddSeconds(-away).ToBinary().ToString());
-		g.Run("resume");
+		Movie.gameObject.SetActive(true);
+		g.Run(hidden ? "" : "resume");
+		Assert.Equal((unlocked, unlocked), (On("freeGemPanel"), !Engine.Find("timerText", true).GetComponent<Text>().enabled));
 		Assert.InRange(D.movieRestTime, Math.Max(rest - away - 1, 0), Math.Max(rest - away, 0));
 		Assert.Equal(unlocked, Movie.interactable);
 		if (!unlocked)
@@ -316,6 +321,8 @@ public class ResultShopTests
 		int j = Array.IndexOf(GameData.Fish, 50);
 		Assert.Equal(("" + GameData.FishPrice[j], "" + GameData.FarmGold[j]), (Text("fishSellPriceText50"), Text("fishProducePriceText50")));
 		g.Run("click OnlyCloseFishBook");
+		Assert.Equal((false, scale), (On("fishBook"), Time.timeScale));
+		Run(g, "click OpenFishBook", "click OpenFishBook");   // the same button closes it
 		Assert.Equal((false, scale), (On("fishBook"), Time.timeScale));
 	}
 

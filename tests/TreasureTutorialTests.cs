@@ -48,7 +48,8 @@ public class TreasureTutorialTests
 		D.currentFuel = 1;
 		log += Run(g, "wait 2", "click FishSellShopOpen", "click SellFish");
 		Assert.True(On("ClickHarpoonBox"));
-		log += g.Run("click ClickHarpoonBox");
+		iTween.Stop(Engine.Find("ClickHarpoonBox", true));   // its shake over, the tween is gone
+		log += Run(g, "wait 0.1", "click ClickHarpoonBox");
 		int got = System.Array.FindLastIndex(D.getHarpoon, h => h);   // a new player owns harpoon 0 only; box 100 holds 1..11
 		Assert.InRange(got, 1, 11);
 		Assert.Equal(GameData.HarpoonName[got], Sprite("harpoonImage"));

@@ -56,6 +56,20 @@ public class VoyageTests
 		Assert.Contains("Seaweed(Clone)", Clones);
 	}
 
+	// a spawner whose basic fish start at 6 m is asked for them 2 s before the ship gets there: it asks again until then
+	[Fact]
+	public void FishAskedForBeforeTheirFirstDistanceComeOnceItIsReached()
+	{
+		var g = Player();
+		Action<int> build = Engine.BuildScene;
+		Engine.BuildScene = n => { build(n); if (n == 0) Spawner.basicFishSpawnDistance[0] = 6; };
+		UnityEngine.SceneManagement.SceneManager.LoadScene(0);
+		g.Run("");   // the frame that loads it
+		g.Run("click StartButton");
+		g.Run("wait 10");
+		Assert.Contains("Jellyfish(Clone)", Clones);
+	}
+
 	[Fact]
 	public void HarpoonDragsBackAHeavyCatchFasterWhenTapped()
 	{

@@ -54,6 +54,7 @@ namespace GooglePlayGames.BasicApi.SavedGame
 	public interface ISavedGameMetadata
 	{
 		string Filename { get; }
+		TimeSpan TotalTimePlayed { get; }
 	}
 
 	public class SavedGameMetadataUpdate
@@ -81,16 +82,19 @@ namespace GooglePlayGames.BasicApi.SavedGame
 			Action<SelectUIStatus, ISavedGameMetadata> callback);
 	}
 
-	// Each snapshot is the file savedgames/<name>.bin; it exists once something was committed to it.
+	// Each snapshot is the file savedgames/<name>.bin, with its played time in ticks in <name>.time; both exist once
+	// something was committed to it.
 	class SavedGameFiles : ISavedGameClient
 	{
 		class Metadata : ISavedGameMetadata
 		{
 			public string Filename { get; set; }
+			public TimeSpan TotalTimePlayed => File.Exists(TimeOf(this)) ? TimeSpan.FromTicks(long.Parse(File.ReadAllText(TimeOf(this)))) : TimeSpan.Zero;
 		}
 
 		static string Folder => Path.Combine(Application.persistentDataPath, "savedgames");
 		static string PathOf(ISavedGameMetadata m) => Path.Combine(Folder, m.Filename + ".bin");
+		static string TimeOf(ISavedGameMetadata m) => Path.Combine(Folder, m.Filename + ".time");
 
 		public void OpenWithAutomaticConflictResolution(string filename, DataSource source, ConflictResolutionStrategy resolutionStrategy,
 			Action<SavedGameRequestStatus, ISavedGameMetadata> callback) =>
@@ -104,6 +108,8 @@ namespace GooglePlayGames.BasicApi.SavedGame
 		{
 			Directory.CreateDirectory(Folder);
 			File.WriteAllBytes(PathOf(metadata), updatedBinaryData);
+			if (updateForMetadata.playedTime is TimeSpan played)
+				File.WriteAllText(TimeOf(metadata), played.Ticks.ToString());
 			callback(SavedGameRequestStatus.Success, metadata);
 		}
 
