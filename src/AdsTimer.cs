@@ -31,7 +31,7 @@ public class AdsTimer : MonoBehaviour {
     /// Static, so it is shared by every instance and lasts until the app quits; the timer setup in
     /// Start runs only for the first instance to start.
     /// </summary>
-    static bool byungsin = false;
+    static bool startedOnce = false;
 
     private void Awake()
     {
@@ -41,12 +41,12 @@ public class AdsTimer : MonoBehaviour {
 
     // Use this for initialization
     void Start () {
-		if(!byungsin)
+		if(!startedOnce)
         {
             SetMovieTimer();
             Debug.Log("DataManager.Instance.movieRestTime:" + DataManager.Instance.movieRestTime);
             Debug.Log("totalSpendSecond:" + totalSpendSecond);
-            byungsin = true;
+            startedOnce = true;
         }
 	}
 
