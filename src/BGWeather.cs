@@ -36,9 +36,9 @@ public class BGWeather : MonoBehaviour
         // a colour.
         for (int i = 0; i < clouds.Length; i++)
         {
-            if ((Color)initCloudColor[i] != clouds[i].color)
+            if (initCloudColor[i] != clouds[i].color)
             {
-                initCloudColor[i] = (Color32)clouds[i].color;
+                initCloudColor[i] = clouds[i].color;
             }
         }
     }

@@ -25,7 +25,7 @@ public class BottleController : MonoBehaviour
             bottleFull = false;
         }
 
-        guage.transform.localScale = new Vector3(1f, (float)DataManager.Instance.currentBottleVal / (float)DataManager.Instance.maxBottleVal, 1f);
+        guage.transform.localScale = new Vector3(1f, (float)DataManager.Instance.currentBottleVal / DataManager.Instance.maxBottleVal, 1f);
         bottleText.text = string.Empty + DataManager.Instance.currentBottleVal + "/" + DataManager.Instance.maxBottleVal;
     }
 

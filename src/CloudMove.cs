@@ -50,7 +50,7 @@ public class CloudMove : MonoBehaviour {
                 transform.localScale = new Vector3(cloudSize, cloudSize, 1f);
                 // Brightness uses the truncated size: size 0.8 gives 205 + 0 = 205, and size 1.3
                 // gives 205 + 35 = 240.
-                GetComponent<SpriteRenderer>().color = new Color32((byte)(205 + (int)cloudSize * 35), (byte)(205 + (int)cloudSize * 35), (byte)(205 + (int)cloudSize * 35), (byte)255);
+                GetComponent<SpriteRenderer>().color = new Color32((byte)(205 + (int)cloudSize * 35), (byte)(205 + (int)cloudSize * 35), (byte)(205 + (int)cloudSize * 35), 255);
                 yAxis = Random.Range(3.8f, 5f);
                 newPos = new Vector3(xAxis, yAxis, 0f);
                 break;
@@ -58,7 +58,7 @@ public class CloudMove : MonoBehaviour {
                 cloudSpeed = Random.Range(0.2f, 0.3f);
                 cloudSize = Random.Range(1f, 1.6f);
                 transform.localScale = new Vector3(cloudSize, cloudSize, 1f);
-                GetComponent<SpriteRenderer>().color = new Color32((byte)(205 + (int)cloudSize * 35), (byte)(205 + (int)cloudSize * 35), (byte)(205 + (int)cloudSize * 35), (byte)255);
+                GetComponent<SpriteRenderer>().color = new Color32((byte)(205 + (int)cloudSize * 35), (byte)(205 + (int)cloudSize * 35), (byte)(205 + (int)cloudSize * 35), 255);
                 yAxis = Random.Range(4.1f, 5.5f);
                 newPos = new Vector3(xAxis, yAxis, -2f);
                 break;
@@ -66,7 +66,7 @@ public class CloudMove : MonoBehaviour {
                 cloudSpeed = Random.Range(0.4f, 0.5f);
                 cloudSize = Random.Range(1.4f, 2f);
                 transform.localScale = new Vector3(cloudSize, cloudSize, 1f);
-                GetComponent<SpriteRenderer>().color = new Color32((byte)(205 + (int)cloudSize * 35), (byte)(205 + (int)cloudSize * 35), (byte)(205 + (int)cloudSize * 35), (byte)255);
+                GetComponent<SpriteRenderer>().color = new Color32((byte)(205 + (int)cloudSize * 35), (byte)(205 + (int)cloudSize * 35), (byte)(205 + (int)cloudSize * 35), 255);
                 yAxis = Random.Range(4.5f, 6f);
                 newPos = new Vector3(xAxis, yAxis, -3f);
                 break;

@@ -21,7 +21,7 @@ public class CoinPooler : MonoBehaviour
 
         for(int i=0;i<pooledAmount;i++)
         {
-            GameObject obj = (GameObject)Instantiate(pooledObject);
+            GameObject obj = Instantiate(pooledObject);
             obj.SetActive(false);
             pooledObjects.Add(obj);
         }
@@ -39,7 +39,7 @@ public class CoinPooler : MonoBehaviour
 
         if(willGrow)
         {
-            GameObject obj = (GameObject)Instantiate(pooledObject);
+            GameObject obj = Instantiate(pooledObject);
             pooledObjects.Add(obj);
             return obj;
         }

@@ -20,7 +20,7 @@ public class FishFarmCloudMove : MonoBehaviour
                 cloudSpeed = Random.Range(0.1f, 0.2f);
                 cloudSize = Random.Range(0.5f, 1.2f);
                 transform.localScale = new Vector3(cloudSize, cloudSize, 1);
-                GetComponent<SpriteRenderer>().color = new Color32((byte)(195 + (int)cloudSize * 35), (byte)(215 + (int)cloudSize * 35), (byte)(215 + (int)cloudSize * 35), (byte)255);
+                GetComponent<SpriteRenderer>().color = new Color32((byte)(195 + (int)cloudSize * 35), (byte)(215 + (int)cloudSize * 35), (byte)(215 + (int)cloudSize * 35), 255);
                 yAxis = Random.Range(3.1f, 4.2f);
                 newPos = new Vector3(xAxis, yAxis, 8);
                 break;
@@ -28,7 +28,7 @@ public class FishFarmCloudMove : MonoBehaviour
                 cloudSpeed = Random.Range(0.2f, 0.3f);
                 cloudSize = Random.Range(1f, 1.6f);
                 transform.localScale = new Vector3(cloudSize, cloudSize, 1);
-                GetComponent<SpriteRenderer>().color = new Color32((byte)(195 + (int)cloudSize * 35), (byte)(215 + (int)cloudSize * 35), (byte)(215 + (int)cloudSize * 35), (byte)255);
+                GetComponent<SpriteRenderer>().color = new Color32((byte)(195 + (int)cloudSize * 35), (byte)(215 + (int)cloudSize * 35), (byte)(215 + (int)cloudSize * 35), 255);
                 yAxis = Random.Range(3.8f, 4.8f);
                 newPos = new Vector3(xAxis, yAxis, 7);
                 break;
@@ -36,7 +36,7 @@ public class FishFarmCloudMove : MonoBehaviour
                 cloudSpeed = Random.Range(0.3f, 0.4f);
                 cloudSize = Random.Range(1.4f, 2f);
                 transform.localScale = new Vector3(cloudSize, cloudSize, 1);
-                GetComponent<SpriteRenderer>().color = new Color32((byte)(195 + (int)cloudSize * 35), (byte)(215 + (int)cloudSize * 35), (byte)(215 + (int)cloudSize * 35), (byte)255);
+                GetComponent<SpriteRenderer>().color = new Color32((byte)(195 + (int)cloudSize * 35), (byte)(215 + (int)cloudSize * 35), (byte)(215 + (int)cloudSize * 35), 255);
                 yAxis = Random.Range(4.5f, 5.5f);
                 newPos = new Vector3(xAxis, yAxis, 6);
                 break;
@@ -67,7 +67,7 @@ public class FishFarmCloudMove : MonoBehaviour
                 cloudSpeed = Random.Range(0.1f, 0.2f);
                 cloudSize = Random.Range(0.5f, 1.2f);
                 transform.localScale = new Vector3(cloudSize, cloudSize, 1);
-                GetComponent<SpriteRenderer>().color = new Color32((byte)(195 + (int)cloudSize * 35), (byte)(215 + (int)cloudSize * 35), (byte)(215 + (int)cloudSize * 35), (byte)255);
+                GetComponent<SpriteRenderer>().color = new Color32((byte)(195 + (int)cloudSize * 35), (byte)(215 + (int)cloudSize * 35), (byte)(215 + (int)cloudSize * 35), 255);
                 yAxis = Random.Range(3.1f, 4.2f);
                 newPos = new Vector3(xAxis, yAxis, 8);
                 break;
@@ -75,7 +75,7 @@ public class FishFarmCloudMove : MonoBehaviour
                 cloudSpeed = Random.Range(0.2f, 0.3f);
                 cloudSize = Random.Range(1f, 1.6f);
                 transform.localScale = new Vector3(cloudSize, cloudSize, 1);
-                GetComponent<SpriteRenderer>().color = new Color32((byte)(195 + (int)cloudSize * 35), (byte)(215 + (int)cloudSize * 35), (byte)(215 + (int)cloudSize * 35), (byte)255);
+                GetComponent<SpriteRenderer>().color = new Color32((byte)(195 + (int)cloudSize * 35), (byte)(215 + (int)cloudSize * 35), (byte)(215 + (int)cloudSize * 35), 255);
                 yAxis = Random.Range(3.8f, 4.8f);
                 newPos = new Vector3(xAxis, yAxis, 7);
                 break;
@@ -83,7 +83,7 @@ public class FishFarmCloudMove : MonoBehaviour
                 cloudSpeed = Random.Range(0.3f, 0.4f);
                 cloudSize = Random.Range(1.4f, 2f);
                 transform.localScale = new Vector3(cloudSize, cloudSize, 1);
-                GetComponent<SpriteRenderer>().color = new Color32((byte)(195 + (int)cloudSize * 35), (byte)(215 + (int)cloudSize * 35), (byte)(215 + (int)cloudSize * 35), (byte)255);
+                GetComponent<SpriteRenderer>().color = new Color32((byte)(195 + (int)cloudSize * 35), (byte)(215 + (int)cloudSize * 35), (byte)(215 + (int)cloudSize * 35), 255);
                 yAxis = Random.Range(4.5f, 5.5f);
                 newPos = new Vector3(xAxis, yAxis, 6);
                 break;

@@ -85,7 +85,7 @@ public class FishFarm_Fish : MonoBehaviour
     void InstantiateGem()
     {
         SoundManager.Instance.GemPopupSound();
-        GameObject go = (GameObject)Instantiate(gem, transform.position, Quaternion.identity);
+        GameObject go = Instantiate(gem, transform.position, Quaternion.identity);
         // The gem carries this fish's gemValue.
         go.GetComponent<GemController>().gemValue = gemValue;
     }

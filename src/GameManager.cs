@@ -1041,15 +1041,15 @@ public class GameManager : MonoBehaviour
 
 
 		if (buff_increaseSellPrice > 1 && buff_increaseSellPriceByShip > 1) {
-			bonusFishPriceByFish = (int)((float)originalGold * (buff_increaseSellPrice - 1));
-			bonusFishPriceByShip = (int)((float)originalGold * (buff_increaseSellPriceByShip - 1));
+			bonusFishPriceByFish = (int)(originalGold * (buff_increaseSellPrice - 1));
+			bonusFishPriceByShip = (int)(originalGold * (buff_increaseSellPriceByShip - 1));
 			totalFishPrice = originalGold + bonusFishPriceByFish + bonusFishPriceByShip;
 
 		} else if (buff_increaseSellPrice > 1 && buff_increaseSellPriceByShip == 1) {
-			bonusFishPriceByFish = (int)((float)originalGold * (buff_increaseSellPrice - 1));
+			bonusFishPriceByFish = (int)(originalGold * (buff_increaseSellPrice - 1));
 			totalFishPrice = originalGold + bonusFishPriceByFish;
 		} else if (buff_increaseSellPrice == 1 && buff_increaseSellPriceByShip > 1) {
-			bonusFishPriceByShip = (int)((float)originalGold * (buff_increaseSellPriceByShip - 1));
+			bonusFishPriceByShip = (int)(originalGold * (buff_increaseSellPriceByShip - 1));
 			totalFishPrice = originalGold + bonusFishPriceByShip;
 		}
 
@@ -1078,7 +1078,7 @@ public class GameManager : MonoBehaviour
 		if (DataManager.Instance.currentFuel > DataManager.Instance.maxFuel) {
 			DataManager.Instance.currentFuel = DataManager.Instance.maxFuel;
 		}	
-		FuelGuage.fillAmount = (float)DataManager.Instance.currentFuel / (float)DataManager.Instance.maxFuel;
+		FuelGuage.fillAmount = (float)DataManager.Instance.currentFuel / DataManager.Instance.maxFuel;
 
 		currentFuelText.text = "" + DataManager.Instance.currentFuel + "/" + DataManager.Instance.maxFuel;
 	}
@@ -1252,7 +1252,7 @@ public class GameManager : MonoBehaviour
 	void SpawnPetFish ()
 	{
 		if (DataManager.Instance.competeFishNum >= 0) {
-			GameObject petFishObj = (GameObject)Instantiate (petFish, Vector3.zero, Quaternion.identity);
+			GameObject petFishObj = Instantiate (petFish, Vector3.zero, Quaternion.identity);
 			petEffect = petFishObj.GetComponentInChildren<ParticleSystem> ();
 			petFishObj.transform.SetParent (GameObject.FindGameObjectWithTag ("Ship").transform);
 			petFishObj.transform.localPosition = new Vector3 (-2.5f, -1f, 0);

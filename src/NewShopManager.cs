@@ -190,7 +190,7 @@ public class NewShopManager : MonoBehaviour {
 	public void SwapShip(int shipNum) {
 		SoundManager.Instance.ClickSound ();
 		DataManager.Instance.purchasedShipNewImage [shipNum] = false;
-		((Graphic)inventory_profile_ship).rectTransform.pivot = new Vector2 (shipSprite [shipNum].pivot.x / shipSprite [shipNum].textureRect.width, shipSprite [shipNum].pivot.y / shipSprite [shipNum].textureRect.height);
+		inventory_profile_ship.rectTransform.pivot = new Vector2 (shipSprite [shipNum].pivot.x / shipSprite [shipNum].textureRect.width, shipSprite [shipNum].pivot.y / shipSprite [shipNum].textureRect.height);
 		inventory_profile_ship.sprite = shipSprite [shipNum];
 		inventory_profile_ship.SetNativeSize ();
 		DataManager.Instance.equippedShipNum = shipNum;

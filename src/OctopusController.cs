@@ -24,7 +24,7 @@ public class OctopusController : MonoBehaviour
 
     float lerpVar;
 
-    Color32 colorRed = (Color32)Color.red;
+    Color32 colorRed = Color.red;
 
     ParticleSystem inkParticle;
 
