@@ -96,9 +96,7 @@ public class AdsTimer : MonoBehaviour {
             // 경품을 지급받은 시간만큼 게임을 후 다시 돌아왔을때를 체크한다.
             currentDate = UnbiasedTime.Instance.Now();
 
-            long temp = Convert.ToInt64(PlayerPrefs.GetString("AdsTime"));
-
-            DateTime oldDate = DateTime.FromBinary(temp);
+            DateTime oldDate = DateTime.FromBinary(Convert.ToInt64(PlayerPrefs.GetString("AdsTime")));
             difference = currentDate.Subtract(oldDate);
 
             // Bounded to 0–1000 seconds: a clock that moved backwards gives 0, and 30 minutes away

@@ -101,8 +101,7 @@ public class FeverTimeController : MonoBehaviour
         {
             currentDate = UnbiasedTime.Instance.Now();
 
-            long temp = Convert.ToInt64(PlayerPrefs.GetString("FeverTime"));
-            DateTime oldDate = DateTime.FromBinary(temp);
+            DateTime oldDate = DateTime.FromBinary(Convert.ToInt64(PlayerPrefs.GetString("FeverTime")));
 
             difference = currentDate.Subtract(oldDate);
 

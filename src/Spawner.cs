@@ -254,8 +254,7 @@ public class Spawner : MonoBehaviour
 
     private void SpecialFuelSpawn()
     {
-        float prob;
-        prob = Random.Range(0, 10);
+        float prob = Random.Range(0, 10);
 
         if(!isSpecialFuelSpawn && prob < 7)
         {
