@@ -5,9 +5,6 @@ using UnityEngine;
 
 public class FishFarmSlotController : MonoBehaviour
 {
-    public FishFarmSlotController() {
-    }
-
     public void Clicked(int num){
         GameObject.Find("GameManager").GetComponent<GameManager>().FarmFishButtonClick(num);
 

@@ -1,7 +1,7 @@
 /*
  * Spins its object about Z at rotateSpeed degrees per second, scaled by frame time.
  */
-using UnityEngine;using System.Collections;
+using UnityEngine;
 
 public class FuelController : MonoBehaviour
 {

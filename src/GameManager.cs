@@ -88,7 +88,7 @@ public class GameManager : MonoBehaviour
 
 	public RectTransform sellFishSet;
 	public RectTransform farmFishSet;
-	UnityEngine.UI.Text getItemFuelText;
+	Text getItemFuelText;
 	[HideInInspector]
 	public int fuelTextValue;
 	public int scoreValue;
@@ -198,7 +198,7 @@ public class GameManager : MonoBehaviour
 		
 		buff_increaseSellPrice = 1;
 
-		getItemFuelText = GameObject.Find ("FuelText").GetComponent<UnityEngine.UI.Text> ();
+		getItemFuelText = GameObject.Find ("FuelText").GetComponent<Text> ();
 		
 		shipAndHarpoonInfo = GameObject.Find ("InfoManager").GetComponent<ShipAndHarpoonInfo> ();
 
