@@ -5,7 +5,7 @@ using Host;
 using UnityEngine;
 using Xunit;
 
-// Issue 8, jobs 20-25: the fish farm (scene 1), its crane and bottle, fever time, the companion fish, the tutorials.
+// The fish farm (scene 1), its crane and bottle, fever time, the companion fish, the tutorials.
 public class FarmTests
 {
 	static DataManager D => DataManager.Instance;

@@ -7,7 +7,7 @@ using UnityEngine;
 using UnityEngine.SocialPlatforms;
 using Xunit;
 
-// Jobs 16 (options), 17 (sign-in and cloud saves), 19 (save and load), 26 (music and sound).
+// Options, sign-in and cloud saves, save and load, music and sound.
 public class OptionsSaveTests
 {
 	static string NewFolder() => Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), Path.GetRandomFileName())).FullName;

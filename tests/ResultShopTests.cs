@@ -8,7 +8,7 @@ using UnityEngine.UI;
 using Xunit;
 using static Play;
 
-// What the tests of issues 4 and 6 share: a new player's game, a voyage cut short to the result screen, what is shown.
+// What the treasure, tutorial, result and shop tests share: a new player's game, a voyage cut short to the result screen, what is shown.
 static class Play
 {
 	public static Game New(int seed = 1) =>
@@ -32,7 +32,7 @@ static class Play
 	}
 }
 
-// Issue 6, jobs 9-15 and 18: result, treasure boxes, shop, gem store, free gems, interstitial, fish book, review.
+// Result, treasure boxes, shop, gem store, free gems, interstitial, fish book, review.
 public class ResultShopTests
 {
 	static Game Player()

@@ -5,7 +5,7 @@ using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-// Job 1, start: a new player's harbour with the starting gold and fuel, the labels in the system's language, stat bars.
+// Start: a new player's harbour with the starting gold and fuel, the labels in the system's language, stat bars.
 public class StartTests
 {
 	static string NewFolder() => Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), Path.GetRandomFileName())).FullName;

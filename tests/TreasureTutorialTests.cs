@@ -5,7 +5,7 @@ using UnityEngine;
 using Xunit;
 using static Play;
 
-// Issue 4: TreasureSpawner (boxes during a voyage, more often with ship 4) and TutorialManager (the first result screen).
+// TreasureSpawner (boxes during a voyage, more often with ship 4) and TutorialManager (the first result screen).
 public class TreasureTutorialTests
 {
 	// boxes spawned in 90 s of a voyage (fuel kept up, the harpoon never shot), and the spawn rate buff of that ship

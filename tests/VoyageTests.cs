@@ -7,7 +7,7 @@ using UnityEngine.UI;
 using Xunit;
 using Object = UnityEngine.Object;
 
-// Jobs 2-8: a voyage from the Start button to the result panel, through the host's scene 0 (ship 0: 120 fuel, a unit
+// A voyage from the Start button to the result panel, through the host's scene 0 (ship 0: 120 fuel, a unit
 // every 0.3 s, 1.5 m/s; harpoon 0), then the rules they rest on: fuel, score, booster offer, skill cooldowns.
 public class VoyageTests
 {
